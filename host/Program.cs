@@ -1,0 +1,75 @@
+// The start: does the Unity player's part and no more. It loads the title scene, runs frames of
+// 1/60 s and reads commands from standard input:
+//   tap [<Component>.]<Method> [arg]   send a button's message to the live object holding that
+//                                      component (the scene root when none is named), then run a frame
+//   wait <seconds>                     run frames for that long
+//   key Escape                         press a key for the next frame
+//   quit
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+static class Program
+{
+	static int Main()
+	{
+		EngineHost.LoadScene("Title");
+		EngineHost.Step(1f / 60f);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "quit":
+					return 0;
+				case "wait":
+					EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+					break;
+				case "key":
+					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+					EngineHost.Step(1f / 60f);
+					break;
+				case "tap":
+					Tap(words[1], words.Length > 2 ? Arg(words[2]) : null);
+					EngineHost.Step(1f / 60f);
+					break;
+				default:
+					Console.WriteLine("commands: tap [<Component>.]<Method> [arg], wait <seconds>, key Escape, quit");
+					break;
+			}
+		}
+		return 0;
+	}
+
+	static void Tap(string target, object arg)
+	{
+		int dot = target.LastIndexOf('.');
+		string method = target.Substring(dot + 1);
+		GameObject go = EngineHost.SceneRoot;
+		if (dot > 0)
+		{
+			string typeName = target.Substring(0, dot);
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName, false)).FirstOrDefault(t => t != null);
+			Component holder = type == null ? null : UnityEngine.Object.FindObjectOfType(type) as Component;
+			go = holder == null ? null : holder.gameObject;
+		}
+		if (go == null)
+		{
+			Console.WriteLine("nothing live holds " + target);
+			return;
+		}
+		go.SendMessage(method, arg);
+	}
+
+	static object Arg(string text)
+	{
+		if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
+		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
+		if (bool.TryParse(text, out bool b)) return b;
+		return text;
+	}
+}
