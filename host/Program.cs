@@ -4,18 +4,29 @@
 //                                      component (the scene root when none is named), then run a frame
 //   wait <seconds>                     run frames for that long
 //   key Escape                         press a key for the next frame
+//   pause | resume                     the app goes to the background or comes back
 //   quit
 using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
-	static int Main()
+	/// <summary>
+	/// What the first scene holds: the help, which every scene's menus open, kept across scenes as
+	/// a blank placeholder; then the title scene loads.
+	/// </summary>
+	public static void Boot()
 	{
+		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(Scene_Help), "Scene_Help"));
 		EngineHost.LoadScene("Title");
 		EngineHost.Step(1f / 60f);
+	}
+
+	static int Main()
+	{
+		Boot();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -33,19 +44,24 @@ static class Program
 					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 					EngineHost.Step(1f / 60f);
 					break;
+				case "pause":
+				case "resume":
+					EngineHost.ApplicationPause(words[0] == "pause");
+					EngineHost.Step(1f / 60f);
+					break;
 				case "tap":
 					Tap(words[1], words.Length > 2 ? Arg(words[2]) : null);
 					EngineHost.Step(1f / 60f);
 					break;
 				default:
-					Console.WriteLine("commands: tap [<Component>.]<Method> [arg], wait <seconds>, key Escape, quit");
+					Console.WriteLine("commands: tap [<Component>.]<Method> [arg], wait <seconds>, key Escape, pause, resume, quit");
 					break;
 			}
 		}
 		return 0;
 	}
 
-	static void Tap(string target, object arg)
+	public static void Tap(string target, object arg)
 	{
 		int dot = target.LastIndexOf('.');
 		string method = target.Substring(dot + 1);

@@ -13,8 +13,13 @@ public abstract class GameTestBase : IDisposable
 {
 	protected const float FRAME = 1f / 60f;
 
+	readonly StringWriter mOutput = new StringWriter();
+	readonly TextWriter mConsole = Console.Out;
+
 	protected GameTestBase()
 	{
+		Console.SetOut(mOutput);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json"));
 		EngineHost.Reset();
 		PlayerPrefs.DeleteAll();
@@ -24,14 +29,50 @@ public abstract class GameTestBase : IDisposable
 
 	public virtual void Dispose()
 	{
+		Console.SetOut(mConsole);
 		Assert.Empty(EngineHost.Errors);
 		File.Delete(PlayerPrefs.FilePath);
+	}
+
+	/// <summary>What the game printed since the last call.</summary>
+	protected string TakeOutput()
+	{
+		string text = mOutput.ToString();
+		mOutput.GetStringBuilder().Clear();
+		return text;
+	}
+
+	/// <summary>The start, as the host does it: the first scene's objects, then the title.</summary>
+	protected static void Boot() { Program.Boot(); }
+
+	/// <summary>A button tap from the host, then a frame.</summary>
+	protected static void Tap(string target, object arg = null)
+	{
+		Program.Tap(target, arg);
+		EngineHost.Step(FRAME);
+	}
+
+	protected static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	/// <summary>Reads a private or public field.</summary>
+	protected static T Get<T>(object target, string field)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+			if (f != null) return (T)f.GetValue(target);
+		}
+		throw new ArgumentException(field);
 	}
 
 	/// <summary>Sets a private or public field of a component, as the inspector would.</summary>
 	protected static void Set(object target, string field, object value)
 	{
-		var f = target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-		f.SetValue(target, value);
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+			if (f != null) { f.SetValue(target, value); return; }
+		}
+		throw new ArgumentException(field);
 	}
 }

@@ -201,6 +201,15 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += 1f / 60f) Step(1f / 60f);
 		}
 
+		/// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause.</summary>
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (MonoBehaviour mb in sBehaviours.ToArray())
+			{
+				if (Live(mb)) Call(mb, "OnApplicationPause", paused);
+			}
+		}
+
 		/// <summary>Presses a key for the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.sDown.Add(key); }
 
@@ -475,7 +484,8 @@ namespace UnityEngine
 			if (t == typeof(GameObject)) return MakeBlank(name, null, owner.mInScene, owner.transform, depth + 1);
 			if (typeof(Component).IsAssignableFrom(t))
 			{
-				GameObject go = MakeBlank(name, t, owner.mInScene, owner.transform, depth + 1);
+				// Named after its class, as a scene object holding that component would be.
+				GameObject go = MakeBlank(t.Name, t, owner.mInScene, owner.transform, depth + 1);
 				return go.GetComponent(t);
 			}
 			if (t.GetConstructor(Type.EmptyTypes) == null) return null;

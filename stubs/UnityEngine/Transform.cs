@@ -121,7 +121,10 @@ namespace UnityEngine
 			rotation = Quaternion.LookRotation(target.position - position, worldUp);
 		}
 
-		/// <summary>Finds a child by name, or by a path such as "Child/Grandchild"; inactive ones too.</summary>
+		/// <summary>
+		/// Finds a child by name, or by a path such as "Child/Grandchild"; inactive ones too. A blank
+		/// placeholder holds whatever child is asked of it, made blank once.
+		/// </summary>
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -132,8 +135,8 @@ namespace UnityEngine
 				{
 					if (c.name == part) { next = c; break; }
 				}
-				if (next == null) return null;
-				t = next;
+				if (next == null && !t.gameObject.mBlank) return null;
+				t = next ?? EngineHost.MakeBlank(part, null, t.gameObject.mInScene, t, t.gameObject.mBlankDepth + 1).transform;
 			}
 			return t;
 		}
