@@ -135,5 +135,14 @@ public static class GameSaveData
 		return double.Parse(PlayerPrefs.GetString(PREF_GO_ERASER_BEST_TIME, "0"), CultureInfo.InvariantCulture);
 	}
 
+	/// <summary>
+	/// おめかし消しゴムモードのベストタイムの保存
+	/// </summary>
+	public static void SetGoEraserBestTime(double _time)
+	{
+		PlayerPrefs.SetString(PREF_GO_ERASER_BEST_TIME, _time.ToString("R", CultureInfo.InvariantCulture));
+		PlayerPrefs.Save();
+	}
+
 	#endregion
 }
