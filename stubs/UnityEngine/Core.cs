@@ -79,6 +79,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { Data[key] = value; }
+		public static void DeleteKey(string key) { Data.Remove(key); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 
 		public static void Save()

@@ -83,6 +83,7 @@ namespace UnityEngine
 			{
 				if (go.GetComponent(req.m_Type0) == null) AddComponent(go, req.m_Type0, blank);
 			}
+			if (typeof(Transform).IsAssignableFrom(type)) return type.IsInstanceOfType(go.transform) ? go.transform : ReplaceTransform(go, type);
 			Component c = (Component)Activator.CreateInstance(type);
 			c.mGameObject = go;
 			if (blank) FillBlank(c, go, go.mBlankDepth);
@@ -90,6 +91,21 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb) sBehaviours.Add(mb);
 			RefreshTree(go);
 			return c;
+		}
+
+		/// <summary>A RectTransform takes the place of the object's plain Transform, keeping its place in the tree.</summary>
+		static Transform ReplaceTransform(GameObject go, Type type)
+		{
+			Transform old = go.transform, t = (Transform)Activator.CreateInstance(type);
+			t.mGameObject = go;
+			t.CopyLocal(old);
+			t.mParent = old.mParent;
+			if (old.mParent != null) old.mParent.mChildren[old.mParent.mChildren.IndexOf(old)] = t;
+			foreach (Transform child in old.mChildren) child.mParent = t;
+			t.mChildren.AddRange(old.mChildren);
+			go.mComponents[go.mComponents.IndexOf(old)] = t;
+			go.mTransform = t;
+			return t;
 		}
 
 		/// <summary>Sends Awake, OnEnable and OnDisable to the behaviours of a tree whose active state changed.</summary>
@@ -525,6 +541,7 @@ namespace UnityEngine
 				mActiveSelf = src.mActiveSelf, tag = src.tag, layer = src.layer, isStatic = src.isStatic,
 				mBlank = src.mBlank, mBlankDepth = src.mBlankDepth
 			};
+			if (src.transform.GetType() != typeof(Transform)) ReplaceTransform(go, src.transform.GetType());
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.CopyLocal(src.transform);

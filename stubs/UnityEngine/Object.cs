@@ -82,7 +82,7 @@ namespace UnityEngine
 		/// <summary>A blank placeholder: GetComponent on it makes the asked component, blank, once.</summary>
 		internal bool mBlank;
 		internal int mBlankDepth;
-		Transform mTransform;
+		internal Transform mTransform;
 
 		public string tag = "Untagged";
 		public int layer;
