@@ -20,11 +20,11 @@ public class ScrollListTests : GameTestBase
 		content.AddComponent(controller);
 		GameObject prototype = EngineHost.CreateBlank(typeof(Item), "Item");
 		prototype.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 100);
-		Set(content.GetComponent<InfiniteScroll>(), "itemPrototype", prototype.GetComponent<RectTransform>());
+		Set(content.GetComponent<InfiniteScroll>(), "mItemBase", prototype.GetComponent<RectTransform>());
 		EngineHost.Step(FRAME);
 		Assert.Equal(movement, scroll.movementType);
 		Func<int, GameObject> row = r => content.transform.Cast<Transform>().Single(t => t.localPosition.y == -100 * r).gameObject;
-		Func<int, string> text = r => Get<Text>(row(r).GetComponent<Item>(), "uiText").text;
+		Func<int, string> text = r => Get<Text>(row(r).GetComponent<Item>(), "mText").text;
 		Assert.Equal("01", text(0));
 		Assert.Equal("09", text(8));
 

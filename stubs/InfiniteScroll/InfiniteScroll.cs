@@ -1,9 +1,8 @@
 // Stand-in for the InfiniteScroll of the uGUI-Infinite-Scroll sample (InfiniteScroll,
-// IInfiniteScrollSetup, Item), written from its callers: a vertical list of a few items cloned from a
-// prototype. As the content scrolls, an item that leaves one end goes to the other and is reported
-// through onUpdateItem with its new index. The content's scroll is its localPosition.y (anchors are
-// not modelled), and an Item shows its number (index + 1) in its Text.
-using System.Collections.Generic;
+// IInfiniteScrollSetup, Item), written from its callers. A vertical list of a few rows cloned from one
+// item: the content's scroll is its localPosition.y, one ItemScale a row, and as it scrolls the row
+// that leaves one end of the window is moved to the other and told its new index through onUpdateItem.
+// An Item shows its number (index + 1).
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,71 +15,79 @@ public interface IInfiniteScrollSetup
 
 public class InfiniteScroll : UIBehaviour
 {
-	[System.Serializable]
 	public class OnItemPositionChange : UnityEngine.Events.UnityEvent<int, GameObject> { }
 
+	/// <summary>The row that the others are cloned from, and how many rows there are.</summary>
 	[SerializeField]
-	RectTransform itemPrototype;
-	[SerializeField, Range(0, 30)]
-	int instantateItemCount = 9;
+	RectTransform mItemBase;
+	[SerializeField]
+	int mRowCount = 9;
 
 	public OnItemPositionChange onUpdateItem = new OnItemPositionChange();
 
-	readonly LinkedList<GameObject> mItems = new LinkedList<GameObject>();
-	float mDiffPreFramePosition;
-	int mCurrentItemNo;
+	GameObject[] mRows;
+	/// <summary>The index of the window's first row.</summary>
+	int mFirst;
 
-	/// <summary>The height of one item: the prototype's.</summary>
-	public float ItemScale { get { return itemPrototype.sizeDelta.y; } }
+	public float ItemScale { get { return mItemBase.sizeDelta.y; } }
 
-	/// <summary>Makes the items; each controller fills them, then is told that the set-up is over.</summary>
 	void Start()
 	{
-		IInfiniteScrollSetup[] controllers = GetComponents<IInfiniteScrollSetup>();
-		itemPrototype.gameObject.SetActive(false);
-		for (int i = 0; i < instantateItemCount; i++)
+		IInfiniteScrollSetup[] setups = GetComponents<IInfiniteScrollSetup>();
+		mItemBase.gameObject.SetActive(false);
+		mRows = new GameObject[mRowCount];
+		for (int i = 0; i < mRowCount; i++)
 		{
-			GameObject item = Instantiate(itemPrototype.gameObject);
-			item.transform.SetParent(transform, false);
-			item.name = i.ToString();
-			item.transform.localPosition = new Vector3(0, -ItemScale * i, 0);
-			mItems.AddLast(item);
-			item.SetActive(true);
-			foreach (IInfiniteScrollSetup controller in controllers) controller.OnUpdateItem(i, item);
+			mRows[i] = Instantiate(mItemBase.gameObject);
+			mRows[i].transform.SetParent(transform, false);
+			mRows[i].SetActive(true);
+			Place(i);
+			foreach (IInfiniteScrollSetup setup in setups) setup.OnUpdateItem(i, mRows[i]);
 		}
-		foreach (IInfiniteScrollSetup controller in controllers) controller.OnPostSetupItems();
+		foreach (IInfiniteScrollSetup setup in setups) setup.OnPostSetupItems();
 	}
 
+	/// <summary>The window starts at the first row in view.</summary>
 	void Update()
 	{
-		float position = -transform.localPosition.y;
-		while (position - mDiffPreFramePosition < -ItemScale * 2)
+		int first = (int)System.Math.Floor(transform.localPosition.y / ItemScale);
+		while (mFirst < first)
 		{
-			mDiffPreFramePosition -= ItemScale;
-			GameObject item = mItems.First.Value;
-			mItems.RemoveFirst();
-			mItems.AddLast(item);
-			item.transform.localPosition = new Vector3(0, -ItemScale * (instantateItemCount + mCurrentItemNo), 0);
-			onUpdateItem.Invoke(mCurrentItemNo + instantateItemCount, item);
-			mCurrentItemNo++;
+			mFirst++;
+			Moved(mFirst + mRowCount - 1);
 		}
-		while (position - mDiffPreFramePosition > 0)
+		while (mFirst > first)
 		{
-			mDiffPreFramePosition += ItemScale;
-			GameObject item = mItems.Last.Value;
-			mItems.RemoveLast();
-			mItems.AddFirst(item);
-			mCurrentItemNo--;
-			item.transform.localPosition = new Vector3(0, -ItemScale * mCurrentItemNo, 0);
-			onUpdateItem.Invoke(mCurrentItemNo, item);
+			mFirst--;
+			Moved(mFirst);
 		}
+	}
+
+	/// <summary>The row that now stands for the index goes to its place and is told so.</summary>
+	void Moved(int index)
+	{
+		Place(index);
+		onUpdateItem.Invoke(index, Row(index));
+	}
+
+	void Place(int index)
+	{
+		Row(index).transform.localPosition = new Vector3(0, -ItemScale * index, 0);
+	}
+
+	GameObject Row(int index)
+	{
+		return mRows[((index % mRowCount) + mRowCount) % mRowCount];
 	}
 }
 
 public class Item : UIBehaviour
 {
 	[SerializeField]
-	Text uiText;
+	Text mText;
 
-	public void UpdateItem(int count) { uiText.text = (count + 1).ToString("00"); }
+	public void UpdateItem(int count)
+	{
+		mText.text = (count + 1).ToString("00");
+	}
 }
