@@ -4,6 +4,8 @@
 //                                      component (the scene root when none is named), then run a frame
 //   wait <seconds>                     run frames for that long
 //   key Escape                         press a key for the next frame
+//   touch <x> <y>                      the finger goes down, or moves, at that screen point, then a frame
+//   release                            the finger lifts, then a frame
 //   pause | resume                     the app goes to the background or comes back
 //   quit
 using System;
@@ -42,6 +44,11 @@ public static class Program
 					break;
 				case "key":
 					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+					EngineHost.Step(1f / 60f);
+					break;
+				case "touch":
+				case "release":
+					EngineHost.Touch(words[0] == "touch" ? new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f) : Input.mousePosition, words[0] == "touch");
 					EngineHost.Step(1f / 60f);
 					break;
 				case "pause":

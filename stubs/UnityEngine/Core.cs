@@ -132,7 +132,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>();
+		internal static bool sMouseHeld, sMouseDown;
 		public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key); }
+
+		/// <summary>The finger (mouse) in screen pixels; EngineHost.Touch moves it.</summary>
+		public static Vector3 mousePosition { get; internal set; }
+		public static bool GetMouseButton(int button) { return button == 0 && sMouseHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && sMouseDown; }
 	}
 
 	public static class Resources

@@ -186,6 +186,7 @@ namespace UnityEngine
 			Send("LateUpdate");
 			RunCoroutines(true);
 			Input.sDown.Clear();
+			Input.sMouseDown = false;
 			RunDestroyQueue();
 			if (sPendingScene != null)
 			{
@@ -212,6 +213,14 @@ namespace UnityEngine
 
 		/// <summary>Presses a key for the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.sDown.Add(key); }
+
+		/// <summary>The finger (mouse button 0) goes down or moves to a screen point (held), or lifts, for the next frame.</summary>
+		public static void Touch(Vector3 position, bool held)
+		{
+			Input.mousePosition = position;
+			Input.sMouseDown |= held && !Input.sMouseHeld;
+			Input.sMouseHeld = held;
+		}
 
 		#endregion
 
@@ -396,6 +405,7 @@ namespace UnityEngine
 			sCoroutines.Clear();
 			sInvokes.Clear();
 			sPendingScene = null;
+			Input.sMouseHeld = Input.sMouseDown = false;
 			Errors.Clear();
 			Time.time = 0;
 			Time.frameCount = 0;
