@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// スクロール管理
 /// A touch drags the scroll object sideways, between local X 0 and the end anchor; dragging the
-/// scroll bar's knob moves it the other way, scaled from the bar's length to the whole. On release
+/// scroll bar's knob moves it toward the end, scaled from the bar's length to the whole. On release
 /// the object slides to the nearest auto-scroll anchor, or to the next one in the drag's direction
 /// when the drag reached SWIPE_LENGTH without leaving the anchor; ForcingMove slides to a given one.
 /// The anchors run leftward, as the pages are laid. GetScrollLength is how far the touch has
@@ -98,7 +98,7 @@ public class ScrollManager : MonoBehaviour
 			{
 				float move = touch.GetMouseDeltaPos().x;
 				mScrollLength += Mathf.Abs(move);
-				SetScrollPosX(scrollObj.localPosition.x + (mKnobTouchFlg ? -move * Mathf.Abs(mEndAnchorPos.x) / scrollBarLength : move));
+				SetScrollPosX(scrollObj.localPosition.x + (mKnobTouchFlg ? move * mEndAnchorPos.x / scrollBarLength : move));
 			}
 			else
 			{
