@@ -16,12 +16,29 @@ using UnityEngine;
 public static class Program
 {
 	/// <summary>
-	/// What the first scene holds: the help, which every scene's menus open, kept across scenes as
-	/// a blank placeholder; then the title scene loads.
+	/// What the first scene holds, kept across scenes: the help, which every scene's menus open, as
+	/// a blank placeholder, and the stage list, one area for each of Challenge_Data's sets of
+	/// stages, each stage's prefab (a blank placeholder) named by its number. Then the title scene
+	/// loads. The challenge's pause prefab carries its Challenge_Pause, which the scene
+	/// instantiates without asking for it.
 	/// </summary>
 	public static void Boot()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(Scene_Help), "Scene_Help"));
+		GameObject stageList = new GameObject("Challenge_StageList");
+		UnityEngine.Object.DontDestroyOnLoad(stageList);
+		stageList.SetActive(false);
+		Challenge_StageList list = stageList.AddComponent<Challenge_StageList>();
+		list.singleStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		list.partyModeBattleStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		list.partyModeCoopStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		for (int i = 0; i < Challenge_Data.CHALLENGE_SET_NUM * Challenge_Data.CHALLENGE_ONESET_NUM; i++)
+		{
+			if (i % Challenge_Data.CHALLENGE_ONESET_NUM == 0) list.singleStageList.Add(new Challenge_StageList.AreaStageList(Challenge_Data.CHALLENGE_ONESET_NUM));
+			list.singleStageList[i / Challenge_Data.CHALLENGE_ONESET_NUM].stageNameList[i % Challenge_Data.CHALLENGE_ONESET_NUM] = "Stage" + i;
+		}
+		stageList.SetActive(true);
+		(Resources.Load("Challenge/UI/PauseAnchor") as GameObject).GetComponent<Challenge_Pause>();
 		EngineHost.LoadScene("Title");
 		EngineHost.Step(1f / 60f);
 	}

@@ -55,7 +55,7 @@ public class Challenge_Data : MonoBehaviour {
 	public static readonly string PREF_SELECT_CHALLENGE_NO = "PREF_SELECT_CHALLENGE_NO";
 
 	/// <summary>
-	/// One stage definition. mClearType holds an int taken from the private CLEAR_TYPE_TABLE
+	/// One stage definition. mClearType holds an int taken from the CLEAR_TYPE_TABLE
 	/// numbering, not from the public ClearType enum. For example, TARGET_FALL is 3 in
 	/// CLEAR_TYPE_TABLE but 2 in ClearType.
 	/// </summary>
@@ -2516,7 +2516,7 @@ public class Challenge_Data : MonoBehaviour {
 	public static readonly int CB_COLLABO_STAGE_NO = 147;
 
 	// Clear条件テーブル
-	private enum CLEAR_TYPE_TABLE{
+	public enum CLEAR_TYPE_TABLE{
 		/// <summary>
 		/// Values are implicit ordinals starting at 0 and are baked into mClearType as ints. One
 		/// stage passes the literal 6, which is TARGET_ROT here, so reordering this enum silently

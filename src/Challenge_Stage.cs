@@ -151,7 +151,7 @@ public class Challenge_Stage : StateBaseClass
 		switch( Challenge_Data.mChallengeData[Challenge_Data.GetSelectChallengeNo()].mClearType )
 		{
 			// サッカー
-			case Challenge_Data.CLEAR_TYPE.SOCCER:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TARGET_IN:
 			{
 				// ステートを設定
 				SetState( StateSoccerChallengeEC, isImmediately: true );
@@ -159,7 +159,7 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// 破壊
-			case Challenge_Data.CLEAR_TYPE.DESTROY:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TARGET_DESTROY:
 			{
 				// ステートを設定
 				SetState( StateDestroyChallengeEC, isImmediately: true );
@@ -167,7 +167,7 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// 倒す
-			case Challenge_Data.CLEAR_TYPE.FALL:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TARGET_FALL:
 			{
 				// ステートを設定
 				SetState( StateFallChallengeEC, isImmediately: true );
@@ -175,7 +175,7 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// 落とす
-			case Challenge_Data.CLEAR_TYPE.FALL_OUT:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TARGET_FALL_OUT:
 			{
 				// ステートを設定
 				SetState( StateFallOutChallengeEC, isImmediately: true );
@@ -183,7 +183,7 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// ポイント獲得
-			case Challenge_Data.CLEAR_TYPE.GET_POINT:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.GET_POINT:
 			{
 				// ステートを設定
 				SetState( StateGetPointChallengeEC, isImmediately: true );
@@ -191,7 +191,7 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// 回す
-			case Challenge_Data.CLEAR_TYPE.ROTATION:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TARGET_ROT:
 			{
 				// ステートを設定
 				SetState( StateRotChallengeEC, isImmediately: true );
@@ -199,35 +199,35 @@ public class Challenge_Stage : StateBaseClass
 			break;
 
 			// 全部消す
-			case Challenge_Data.CLEAR_TYPE.ALL_DELETE:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.ALL_DELETE:
 			{
 				SetState( StateAllDeleteChallengeEC, isImmediately: true );
 			}
 			break;
 
 			// 回収数
-			case Challenge_Data.CLEAR_TYPE.GATHER_NUM:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.BASKET_GATHER:
 			{
 				SetState( StateBasketGatherChallengeEC, isImmediately: true );
 			}
 			break;
 
 			// 撃ち尽くす
-			case Challenge_Data.CLEAR_TYPE.SHOOT_EXHAUSTIVELY:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.SHOOT_EXHAUTIVELY:
 			{
 				SetState( StateShootExhaustivelyChallengeEC, isImmediately: true );
 			}
 			break;
 
 			// 敵殲滅
-			case Challenge_Data.CLEAR_TYPE.ENEMY_DESTROY:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.ENEMY_DESTROY:
 			{
 				SetState( StateEnemyDestroyChallengeEC, isImmediately: true );
 			}
 			break;
 
 			// 時間
-			case Challenge_Data.CLEAR_TYPE.TIME:
+			case (int)Challenge_Data.CLEAR_TYPE_TABLE.TIME:
 			{
 				SetState( StateTimeChallengeEC, isImmediately: true );
 			}

@@ -84,12 +84,11 @@ public class Challenge_Start : StateBaseClass {
     {
         for (int i = 0; i < mStartText.Length; i++)
         {
-            // Alpha fades over DELETE_TIME, but the state ends after FADE_TIME. Changing one
-            // shifts where the fade stops.
+            // Alpha fades over DELETE_TIME, and the state ends when it reaches 0.
             mStartText[i].ColorA = 1.0f - mStateTime / DELETE_TIME;
         }
 
-        if (mStateTime >= FADE_TIME)
+        if (mStateTime >= DELETE_TIME)
         {
             for (int i = 0; i < mStartText.Length; i++)
             {

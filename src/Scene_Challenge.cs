@@ -476,8 +476,8 @@ public class Scene_Challenge : StateBaseClass
 	/// </summary>
 	public void ClickRetryButton()
 	{
-		// ゲームが終了していて、ゲームを開始できない状態なら無視
-		if (SingletonCustom<Challenge_StageManager>.Instance.IsGameEnd() &&
+		// ゲームが終了しているか、フェード中なら無視
+		if (SingletonCustom<Challenge_StageManager>.Instance.IsGameEnd() ||
 		    SingletonCustom<SceneManager>.Instance.GetFadeFlg())
 		{
 			return;

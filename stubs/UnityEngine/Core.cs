@@ -120,6 +120,9 @@ namespace UnityEngine
 		/// <summary>Loads the scene at the end of this frame (Unity 4's scene loading).</summary>
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
 		public static string loadedLevelName { get; internal set; } = string.Empty;
+
+		/// <summary>The folder that the PERSISTENT_DATA_PATH setting names, else the current one.</summary>
+		public static string persistentDataPath { get { return Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? "."; } }
 	}
 
 	public static class Screen

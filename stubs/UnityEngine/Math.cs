@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's math types (UnityEngine.Vector2, Vector3, Quaternion, Mathf, Color).
+// Stand-in for the Unity engine's math types (UnityEngine.Vector2, Rect, Vector3, Quaternion, Mathf, Color).
 // Written from the game's calls; Unity's conventions: left-handed axes, Euler order Z, X, Y, degrees.
 using System;
 
@@ -16,6 +16,16 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
+	}
+
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
 	public struct Vector3 : IEquatable<Vector3>

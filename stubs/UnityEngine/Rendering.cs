@@ -25,6 +25,11 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
+
+		/// <summary>Nothing is drawn, so the screen read in has no pixels and encodes to no bytes.</summary>
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
+		public byte[] EncodeToJPG() { return new byte[0]; }
 	}
 
 	public class Renderer : Component
@@ -85,6 +90,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
+		public Rect rect = new Rect(0, 0, 1, 1);
 	}
 
 	public class Light : Behaviour { }
