@@ -4,6 +4,8 @@
 //                                      component (the scene root when none is named), then run a frame
 //   wait <seconds>                     run frames for that long
 //   key Escape                         press a key for the next frame
+//   touch <x> <y>                      the finger goes down, or moves, at that screen point, then a frame
+//   release                            the finger lifts, then a frame
 //   pause | resume                     the app goes to the background or comes back
 //   quit
 using System;
@@ -14,12 +16,29 @@ using UnityEngine;
 public static class Program
 {
 	/// <summary>
-	/// What the first scene holds: the help, which every scene's menus open, kept across scenes as
-	/// a blank placeholder; then the title scene loads.
+	/// What the first scene holds, kept across scenes: the help, which every scene's menus open, as
+	/// a blank placeholder, and the stage list, one area for each of Challenge_Data's sets of
+	/// stages, each stage's prefab (a blank placeholder) named by its number. Then the title scene
+	/// loads. The challenge's pause prefab carries its Challenge_Pause, which the scene
+	/// instantiates without asking for it.
 	/// </summary>
 	public static void Boot()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(Scene_Help), "Scene_Help"));
+		GameObject stageList = new GameObject("Challenge_StageList");
+		UnityEngine.Object.DontDestroyOnLoad(stageList);
+		stageList.SetActive(false);
+		Challenge_StageList list = stageList.AddComponent<Challenge_StageList>();
+		list.singleStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		list.partyModeBattleStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		list.partyModeCoopStageList = new System.Collections.Generic.List<Challenge_StageList.AreaStageList>();
+		for (int i = 0; i < Challenge_Data.CHALLENGE_SET_NUM * Challenge_Data.CHALLENGE_ONESET_NUM; i++)
+		{
+			if (i % Challenge_Data.CHALLENGE_ONESET_NUM == 0) list.singleStageList.Add(new Challenge_StageList.AreaStageList(Challenge_Data.CHALLENGE_ONESET_NUM));
+			list.singleStageList[i / Challenge_Data.CHALLENGE_ONESET_NUM].stageNameList[i % Challenge_Data.CHALLENGE_ONESET_NUM] = "Stage" + i;
+		}
+		stageList.SetActive(true);
+		(Resources.Load("Challenge/UI/PauseAnchor") as GameObject).GetComponent<Challenge_Pause>();
 		EngineHost.LoadScene("Title");
 		EngineHost.Step(1f / 60f);
 	}
@@ -42,6 +61,11 @@ public static class Program
 					break;
 				case "key":
 					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+					EngineHost.Step(1f / 60f);
+					break;
+				case "touch":
+				case "release":
+					EngineHost.Touch(words[0] == "touch" ? new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f) : Input.mousePosition, words[0] == "touch");
 					EngineHost.Step(1f / 60f);
 					break;
 				case "pause":
