@@ -26,6 +26,7 @@ public class ShopTests : GameTestBase
 	[Fact]
 	public void AStageButtonSendsTheNumberInItsNameAndTheStageLoads()
 	{
+		Boot();
 		Scene_MultiStageSelect select = EngineHost.CreateBlank(typeof(Scene_MultiStageSelect), "Scene_MultiStageSelect").GetComponent<Scene_MultiStageSelect>();
 		MultiStageSelect_Button button = new GameObject("Button12").AddComponent<MultiStageSelect_Button>();
 		MultiStageSelect_Button other = new GameObject("Button3").AddComponent<MultiStageSelect_Button>();
