@@ -79,6 +79,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { Data[key] = value; }
+		public static void DeleteKey(string key) { Data.Remove(key); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 
 		public static void Save()
@@ -119,6 +120,9 @@ namespace UnityEngine
 		/// <summary>Loads the scene at the end of this frame (Unity 4's scene loading).</summary>
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
 		public static string loadedLevelName { get; internal set; } = string.Empty;
+
+		/// <summary>The folder that the PERSISTENT_DATA_PATH setting names, else the current one.</summary>
+		public static string persistentDataPath { get { return Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? "."; } }
 	}
 
 	public static class Screen
@@ -132,7 +136,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>();
+		internal static bool sMouseHeld, sMouseDown;
 		public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key); }
+
+		/// <summary>The finger (mouse) in screen pixels; EngineHost.Touch moves it.</summary>
+		public static Vector3 mousePosition { get; internal set; }
+		public static bool GetMouseButton(int button) { return button == 0 && sMouseHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && sMouseDown; }
 	}
 
 	public static class Resources
