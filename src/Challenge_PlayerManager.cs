@@ -153,15 +153,12 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// そのオブジェクトのプレイヤー消しゴム（プレイヤーでなければnull）
+	/// そのオブジェクト（消しゴムの子の当たり判定も）のプレイヤー消しゴム（プレイヤーでなければnull）
 	/// </summary>
 	public Challenge_Player GetMyEraser(GameObject _obj)
 	{
-		foreach (Challenge_Player eraser in mEraser)
-		{
-			if (eraser.gameObject == _obj) return eraser;
-		}
-		return null;
+		Challenge_Player eraser = _obj.GetComponentInParent<Challenge_Player>();
+		return System.Array.IndexOf(mEraser, eraser) >= 0 ? eraser : null;
 	}
 
 	public Challenge_Player GetRandomEraser()

@@ -140,14 +140,17 @@ namespace UnityEngine
 		public ContactPoint(Vector3 point, Vector3 normal) { this.point = point; this.normal = normal; }
 	}
 
-	/// <summary>What OnCollisionEnter/Stay/Exit receive; the test or host that collides makes it.</summary>
+	/// <summary>
+	/// What OnCollisionEnter/Stay/Exit receive; the test or host that collides makes it. Its object is
+	/// the one whose rigidbody the collider belongs to, else the collider's own.
+	/// </summary>
 	public class Collision
 	{
 		public Collider collider { get; private set; }
 		public ContactPoint[] contacts { get; private set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.GetComponent<Rigidbody>(); } }
+		public Rigidbody rigidbody { get { return collider.GetComponentInParent<Rigidbody>(); } }
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+		public Transform transform { get { return gameObject.transform; } }
 
 		public Collision(Collider other, params ContactPoint[] contacts)
 		{
