@@ -28,19 +28,17 @@ public class Challenge_AreaAndRotCheck : MonoBehaviour {
             {
                 if(CHECK_ROT_X)
                 {
-                    // The X check passes the X range as both bounds.
-                    if(!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().x, CHECK_ROT_RANGE.x, CHECK_ROT_RANGE.x))
+                    if(!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().x, CHECK_ROT.x, CHECK_ROT_RANGE.x))
                         return;
                 }
                 if (CHECK_ROT_Y)
                 {
-                    // Y and Z take the X range value as their first bound.
-                    if (!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().y, CHECK_ROT_RANGE.x, CHECK_ROT_RANGE.y))
+                    if (!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().y, CHECK_ROT.y, CHECK_ROT_RANGE.y))
                         return;
                 }
                 if (CHECK_ROT_Z)
                 {
-                    if (!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().z, CHECK_ROT_RANGE.x, CHECK_ROT_RANGE.z))
+                    if (!CalcManager.ChackRange(other.transform.parent.GetNegativeNumberRotation().z, CHECK_ROT.z, CHECK_ROT_RANGE.z))
                         return;
                 }
                 SingletonCustom<Challenge_StageManager>.Instance.SetGameClear(true);

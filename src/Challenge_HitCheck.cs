@@ -94,7 +94,8 @@ public class Challenge_HitCheck : MonoBehaviour
     [Header("接触時変更色")]
     private Color CHANGE_COLOR = Color.white;
     // 元の色
-    Color defColor, defColor2;
+    Color defColor;
+    Color[] defColor2;
     // 色を変更するオブジェクト
     [Header("色変更オブジェクト")]
     [SerializeField]
@@ -205,9 +206,7 @@ public class Challenge_HitCheck : MonoBehaviour
                 {
                     for (int i = 0; i < changeColorObj2.Length; i++)
                     {
-                        // Every sprite gets the first sprite's saved color, so sprites that
-                        // started with different colors end up matching.
-                        changeColorObj2[i].color = defColor2;
+                        changeColorObj2[i].color = defColor2[i];
                     }
                 }
             }
@@ -501,14 +500,14 @@ public class Challenge_HitCheck : MonoBehaviour
                     // 色を変更
                     changeColorObj.color = CHANGE_COLOR;
                 }
-                // Only the first sprite's color is saved; see the restore in Update.
                 if (changeColorObj2 != null && changeColorObj2.Length > 0)
                 {
                     // 元の色
-                    defColor2 = changeColorObj2[0].color;
+                    defColor2 = new Color[changeColorObj2.Length];
                     // 色を変更
                     for (int i = 0; i < changeColorObj2.Length; i++)
                     {
+                        defColor2[i] = changeColorObj2[i].color;
                         changeColorObj2[i].color = CHANGE_COLOR;
                     }
                 }
