@@ -12,13 +12,13 @@ public class GlobalEraserManager : SingletonCustom<GlobalEraserManager>
 	/// <summary>
 	/// 消しゴムの数（PuckStatusManagerの性能表の行数）
 	/// </summary>
-	private const int ERASER_MAX_NUM = 182;
+	private const int ERASER_MAX_NUM = 180;
 
 	/// <summary>
 	/// カスタム消しゴムの本体と部品（部品番号を後ろに付ける）のプレハブ
 	/// </summary>
-	private const string CUSTOM_ERASER_PATH = "Custom/CustomEraser";
-	private const string CUSTOM_OBJECT_PATH = "Custom/CustomObject";
+	private const string CUSTOM_ERASER_PATH = "CustomEraser";
+	private const string CUSTOM_OBJECT_PATH = "CustomObject";
 
 	#endregion
 
