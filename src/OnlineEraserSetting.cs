@@ -24,7 +24,7 @@ public static class OnlineEraserSetting
 	/// <summary>
 	/// 消しゴムの数（GlobalEraserManager と同じ）
 	/// </summary>
-	private const int ERASER_NUM = 182;
+	private const int ERASER_NUM = 180;
 
 	#endregion
 
