@@ -63,8 +63,9 @@ public class Challenge_ChickenRace : MonoBehaviour
 								CalcManager.mCalcVector3.y = transform.position.y;
 								CalcManager.mCalcVector3.z = transform.position.z;
 								// Sweeps a capsule 1 unit wide along -Z up to 10 units from this
-								// object's line at the player's X; playerLength keeps its previous
-								// value when nothing is hit.
+								// object's line at the player's X; a player it does not reach is
+								// counted the whole 10 units away.
+								playerLength = 10f;
 								if (Physics.CapsuleCast (CalcManager.mCalcVector3 + Vector3.left, CalcManager.mCalcVector3 + Vector3.right, 0.5f, Vector3.back, out carLengthCheck, 10f, playerLayerMask)) {
 										playerLength = CalcManager.Length (CalcManager.mCalcVector3, carLengthCheck.point);
 								}

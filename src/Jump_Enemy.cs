@@ -33,9 +33,9 @@ public class Jump_Enemy : MonoBehaviour
     {
         Vector3 newPos = this.transform.position;
 
-        // When the game pauses the enemy is destroyed without being counted, so the current wave
-        // may never reach its count and advance.
-        if (StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME)) Destroy(this.gameObject);
+        // When the game pauses the enemy is destroyed and taken off the wave's spawned count, so
+        // the spawner makes it again after the pause and the wave can still reach its count.
+        if (StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME)) { Game2D_Jump.nEnemyNum--; Destroy(this.gameObject); return; }
 
         // Only type 0 has behavior; other types neither move nor count toward waves.
         switch (ENEMY_TYPE)
