@@ -39,6 +39,7 @@ public class Challebge_RotationSushi : MonoBehaviour {
         // along; both lists must stay index-aligned.
         for(int i=0;i<mObj.Count;i++)
         {
+            if (mObj[i].transform.parent == this.transform) continue;
             mHitTime[i] += Time.deltaTime;
             if (mHitTime[i] >= 0.5f)
             {

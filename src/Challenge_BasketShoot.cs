@@ -35,6 +35,7 @@ public class Challenge_BasketShoot : MonoBehaviour
         // mObj and mHitTime are parallel lists, so they must always be added to and removed from
         // at the same index.
         for (int i = 0; i < mObj.Count; ++i) {
+            if (mObj[i].transform.parent == transform) continue;
             mHitTime[i] += Time.deltaTime;
 			if(mHitTime[i] >= 0.1f){
 				// Removing the parent's Rigidbody and reparenting to the basket freezes the object

@@ -41,9 +41,10 @@ public class Challenge_Curling : MonoBehaviour
 						if (SingletonCustom<Challenge_PlayerManager>.Instance.GetStockNum (0) < 0) {
 								if (IsAllStop ()) {
 										if (SingletonCustom<Challenge_PlayerManager>.Instance.IsPlayerStop (-1, false)) {
-												// The total is rebuilt from zero each time the
-												// scoring branch runs.
+												// The total and this ring's list are rebuilt from
+												// zero each time the scoring branch runs.
 												mTotalePoint = 0;
+												mInObj.Clear ();
 
 									//当たっているサークルによって獲得できるポイントが変わります
 												for (int i = 0; i < mCurlingCircle.Length; i++) {
@@ -82,7 +83,7 @@ public class Challenge_Curling : MonoBehaviour
 		/// </summary>
 		void OnTriggerExit ( Collider other){
 				for (int i = mInObj.Count-1; i >= 0; i--) {
-						if (!CheckHitObj (other.transform.parent.gameObject)) {
+						if (mInObj [i] == other.transform.parent.gameObject) {
 								mInObj.RemoveAt (i);
 								Debug.Log ("mInObj " + i + " : " + other.transform.parent.gameObject.GetHashCode());
 						}
@@ -94,7 +95,7 @@ public class Challenge_Curling : MonoBehaviour
 		/// </summary>
 		private bool IsAllStop(){
 				for (int i = 0; i < mInObj.Count; i++) {
-						if (Vector3.Distance(mInObj[i].rigidbody.velocity,Vector3.zero) <= STOP_SPEED) {
+						if (Vector3.Distance(mInObj[i].rigidbody.velocity,Vector3.zero) > STOP_SPEED) {
 								return false;
 						}
 				}
