@@ -57,8 +57,8 @@ public class Challenge_GateBall : MonoBehaviour {
             }
 
             // ターゲットの傾き結果で終了
-            if (!(TransformExtension.GetNegativeNumberRotation( mTarget.transform ).x < 65 || TransformExtension.GetNegativeNumberRotation( mTarget.transform ).x > 295) &&
-                (TransformExtension.GetNegativeNumberRotation( mTarget.transform ).z < 65 || TransformExtension.GetNegativeNumberRotation( mTarget.transform ).z > 295))
+            if (!((TransformExtension.GetNegativeNumberRotation( mTarget.transform ).x < 65 || TransformExtension.GetNegativeNumberRotation( mTarget.transform ).x > 295) &&
+                (TransformExtension.GetNegativeNumberRotation( mTarget.transform ).z < 65 || TransformExtension.GetNegativeNumberRotation( mTarget.transform ).z > 295)))
             {
                 Debug.Log( "mGateNo = " + mGateNo );
 

@@ -83,11 +83,11 @@ public class QuickDraw_Enemy : MonoBehaviour
             // 既に撃ち落とされた的をリストから排除する
             mTargetList.Clear();
 
-            // Rebuilt each time so that only targets that have not fallen yet can be picked as the
-            // next aim.
+            // Rebuilt each time so that only targets that have neither fallen nor dropped can be
+            // picked as the next aim.
             for (var i = 0; i < mTarget.Length; i++)
             {
-                if (!mTarget[i].GetFallFlg())
+                if (!mTarget[i].GetFallFlg() && !mTarget[i].IsDrop())
                 {
                     mTargetList.Add(mTarget[i]);
                 }
