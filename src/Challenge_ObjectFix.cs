@@ -16,13 +16,13 @@ public class Challenge_ObjectFix : MonoBehaviour
 		{
 			Debug.Log("mObj : " + i);
 			mHitTime[i] += Time.deltaTime;
-			if (mHitTime[i] >= 1.0f)
+			// Once only: after that the parent is this object, whose own rigidbody must stay.
+			if (mHitTime[i] >= 1.0f && mObj[i].transform.parent != transform)
 			{
 				if (mObj[i].transform.parent.rigidbody)
 				{
 					Destroy(mObj[i].transform.parent.rigidbody);
 				}
-				// This runs every frame once the second has passed, not only once.
 				mObj[i].transform.parent = transform;
 			}
 		}
