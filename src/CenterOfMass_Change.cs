@@ -6,8 +6,8 @@ public class CenterOfMass_Change : MonoBehaviour {
 
     // Use this for initialization
     void Awake () {
-        // Sets the centre of mass to the offset between this object and the marker, e.g. marker
-        // 0.5 below gives (0, 0.5, 0).
-        rigidbody.centerOfMass = transform.position - mCenterObj.position;
+        // Puts the centre of mass at the marker's offset from this object, e.g. marker 0.5 below
+        // gives (0, -0.5, 0).
+        rigidbody.centerOfMass = mCenterObj.position - transform.position;
     }
 }

@@ -6,9 +6,9 @@ using UnityEngine;
 public class Challebge_EraserTrailEffect : MonoBehaviour {
 
     /// <summary>
-    /// Static and shared by all instances, so it starts false until an OnDestroy sets it true.
+    /// Static and shared by all instances: shown until a flagged instance wakes.
     /// </summary>
-    static bool EFFECT_ACTIVE;
+    static bool EFFECT_ACTIVE = true;
 
     [SerializeField]
     bool EFFECT_NON_ACTIVE;

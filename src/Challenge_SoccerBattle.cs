@@ -60,9 +60,8 @@ public class Challenge_SoccerBattle : MonoBehaviour {
 
 			if(mDelayTime[i] > 0) {
 				mDelayTime[i] -= Time.deltaTime;
-				// return, not continue: a waiting enemy stalls every later enemy in the array this
-				// frame.
-				return;
+				// Each enemy waits on its own timer; the others go on.
+				continue;
 			}
 			if(mIsShot[i] == false) {
 

@@ -37,7 +37,7 @@ public class GimmickTests : StageTestBase
 	static T Blank<T>(Component parent, Vector3 pos) where T : Component
 	{
 		T c = EngineHost.CreateBlank(typeof(T), typeof(T).Name).GetComponent<T>();
-		c.transform.parent = parent.transform;
+		c.transform.parent = parent == null ? null : parent.transform;
 		c.transform.position = pos;
 		return c;
 	}
@@ -261,6 +261,258 @@ public class GimmickTests : StageTestBase
 			g.SendMessage(message, message.StartsWith("OnCollision") ? new Collision(col) : col);
 			Assert.Equal(t == tag, acted(col));
 		}
+	}
+
+	#endregion
+
+	#region Enemies
+
+	/// <summary>
+	/// The enemy erasers of SoccerBattle (at the ball once the player has flicked), Brawl (at the
+	/// player or the other enemy) and EraserWar (the pair's turn, at the player) flick with their
+	/// power, and each flicks again within its wait once the physics engine has stopped them.
+	/// </summary>
+	[Theory]
+	[InlineData("Soccer", 0.6f)]
+	[InlineData("Brawl", 2.1f)]
+	[InlineData("War", 3.6f)]
+	public void EnemiesFlickAtTheirMarkAndAgainOnceStopped(string kind, float wait)
+	{
+		Play(0, s => Targets(s, Obj()));
+		GameObject ball = At("Ball", new Vector3(0, 0, 4));
+		Challenge_Enemy[] enemies = { Blank<Challenge_Enemy>(null, new Vector3(-3, 0, -3)), Blank<Challenge_Enemy>(null, new Vector3(3, 0, -3)) };
+		switch (kind)
+		{
+			case "Soccer":
+				Lay<Challenge_SoccerBattle>(b => { Set(b, "mEnemy", enemies); Set(b, "mBall", ball); Set(b, "DELAY_TIME", new Vector2(0.5f, 0.5f)); });
+				break;
+			case "Brawl":
+				Lay<Challenge_Brawl>(b => Set(b, "mBattleEraserList", enemies));
+				break;
+			case "War":
+				Lay<Challenge_EraserWar>(w => Set(w, "mBattleEraserList", new[] { new Challenge_EraserWar.BATTLE_ERASER { mEraser = enemies } }));
+				break;
+		}
+		Shoot();
+		for (int round = 0; round < 2; round++)
+		{
+			EngineHost.Run(wait);
+			for (int i = 0; i < 2; i++)
+			{
+				Vector3 v = enemies[i].rigidbody.velocity;
+				Vector3[] marks = kind == "Soccer" ? new[] { ball.transform.position } : kind == "War" ? new[] { Eraser.transform.position } : new[] { Eraser.transform.position, enemies[1 - i].transform.position };
+				Assert.Equal(150f / 17, v.magnitude, 3);
+				Assert.Contains(marks, m => Vector3.Dot(v.normalized, (m - enemies[i].transform.position).normalized) >= 0.9961f);
+				enemies[i].rigidbody.velocity = enemies[i].rigidbody.angularVelocity = Vector3.zero;
+			}
+		}
+	}
+
+	#endregion
+
+	#region Stage objects
+
+	static bool GoneOnPause(params Component[] objs)
+	{
+		StateBaseClass.SetPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME);
+		EngineHost.Step(FRAME);
+		return objs.All(o => !o);
+	}
+
+	/// <summary>
+	/// Each stage object, laid out on a stage in play, has changed what it says a second later: the
+	/// duckling follows the eraser, smoke follows its source till a pause, a duck waddles while moved,
+	/// pencils swing, an arrow blinks, a fire ball goes at its limit, fireworks go after their time,
+	/// a base object sways after its delay, an aircraft pushes ahead once free, AvertSpace pushes
+	/// after the last shot, spotlights chase their targets, gravity changes till the end, the 2D
+	/// stage holds the eraser between its limits, the centre of mass goes to its marker, materials
+	/// take their depth and go with their object, a goal effect grows with its button, a position
+	/// is jittered, the debug panel hides, the stage light goes off, lemons join the stage, the
+	/// start camera eases back and a flagged trail hides every trail.
+	/// </summary>
+	[Theory]
+	[InlineData("Duck")]
+	[InlineData("Smoke")]
+	[InlineData("DuckWalk")]
+	[InlineData("Sasuke")]
+	[InlineData("Arrow")]
+	[InlineData("FireBall")]
+	[InlineData("FireWorks")]
+	[InlineData("MainObject")]
+	[InlineData("Aircraf")]
+	[InlineData("AvertSpace")]
+	[InlineData("SpotLight")]
+	[InlineData("Gravity")]
+	[InlineData("2D")]
+	[InlineData("CenterOfMass")]
+	[InlineData("Materials")]
+	[InlineData("GoalEffect")]
+	[InlineData("PosRandom")]
+	[InlineData("Debug")]
+	[InlineData("Light")]
+	[InlineData("Lemon")]
+	[InlineData("Camera")]
+	[InlineData("Trail")]
+	public void StageObjectsChangeWhatTheySayAsTheyRun(string kind)
+	{
+		Play(0, s => { Targets(s, Obj()); At("Light", Vector3.zero, s).AddComponent<Light>(); });
+		Component g = null;
+		Func<bool> done = null;
+		switch (kind)
+		{
+			case "Duck":
+				Rigidbody duck = At("Duck", new Vector3(0, 0, 3)).AddComponent<Rigidbody>();
+				Lay<Stage_DuckParentAndChild>(d => { Set(d, "duck", duck); Set(d, "MOVE_SPEED", 0.1f); d.transform.position = Vector3.down; });
+				done = () => Vector3.Distance(duck.transform.position, Eraser.transform.position) < 0.4f && duck.transform.forward.z < -0.99f;
+				break;
+			case "Smoke":
+				GameObject enemy = At("Enemy", new Vector3(1, 2, 3)), tank = At("CanonTank", new Vector3(3, 2, 1));
+				g = Lay<Smoke>();
+				Component tankSmoke = Lay<PlayerSomoke>();
+				done = () => g.transform.position == enemy.transform.position && tankSmoke.transform.position == tank.transform.position && GoneOnPause(g, tankSmoke);
+				break;
+			case "DuckWalk":
+				g = Lay<DuckWalk>();
+				done = () =>
+				{
+					float tilt = 0;
+					for (int i = 0; i < 30; i++, EngineHost.Step(FRAME))
+					{
+						g.transform.position += new Vector3(0, 0, 0.01f);
+						tilt = Math.Max(tilt, Math.Min(g.transform.localEulerAngles.z, 360 - g.transform.localEulerAngles.z));
+					}
+					return Math.Abs(tilt - 10) < 0.01f && After(1.0f, () => Math.Min(g.transform.localEulerAngles.z, 360 - g.transform.localEulerAngles.z) < 0.01f);
+				};
+				break;
+			case "Sasuke":
+				g = Lay<Stage_SasukeStage>(s => Set(s, "pencilRoad", new[] { At("P0", Vector3.zero, s), At("P1", Vector3.zero, s), At("P2", Vector3.zero, s) }));
+				done = () => g.transform.GetChild(0).localEulerAngles.y > 1 && Math.Abs(g.transform.GetChild(0).localEulerAngles.y + g.transform.GetChild(2).localEulerAngles.y - 360) < 0.01f;
+				break;
+			case "Arrow":
+				g = Lay<Arrow_Blink>(a => { Set(a, "mSprite", a.gameObject.AddComponent<tk2dSpriteController>()); Set(a, "BLINK_SPEED", 2f); });
+				done = () => Math.Abs(g.GetComponent<tk2dSpriteController>().ColorA - Mathf.Sin(Get<float>(g, "mTime") * 2)) < 1e-5f && After(0.6f, () => g.GetComponent<tk2dSpriteController>().ColorA < 0);
+				break;
+			case "FireBall":
+				g = Lay<FireBall>(f => { f.SPEED = 2; f.DIRECT = 1; f.MOVE_LIMIT = 1.5f; });
+				done = () => !g;
+				break;
+			case "FireWorks":
+				GameObject fire = At("FireWork", Vector3.zero);
+				g = Lay<FireWorksDestroyScript>(f => { f.FireWork = fire; f.DestroyTime = 0.5f; });
+				done = () => !fire && g;
+				break;
+			case "MainObject":
+				MainObjectBase main = Lay<MainObjectBase>();
+				main.SetMoveDir(Vector3.right);
+				done = () => main.rigidbody.velocity == Vector3.zero && After(2.6f, () => main.rigidbody.velocity.x > 1 && main.rigidbody.velocity.x == 1.8f * Mathf.Cos(Get<float>(main, "mMoveTime")));
+				break;
+			case "Aircraf":
+				g = Lay<Challenge_Aircraf>(a =>
+				{
+					a.transform.eulerAngles = new Vector3(0, 90, 0);
+					a.rigidbody.isKinematic = true;
+					a.gameObject.AddComponent<Challenge_AlwaysWakeUp>();
+					a.gameObject.AddComponent<Challenge_GoUnderRobot>();
+				});
+				done = () =>
+				{
+					bool held = g.rigidbody.velocity == Vector3.zero;
+					g.rigidbody.isKinematic = false;
+					EngineHost.Step(FRAME);
+					g.transform.eulerAngles = Vector3.zero;
+					return held && After(0.5f, () => g.rigidbody.velocity.x > 6 && g.rigidbody.velocity.z == 0);
+				};
+				break;
+			case "AvertSpace":
+				g = Lay<Challenge_AvertSpace>();
+				done = () =>
+				{
+					Shoot();
+					Stop();
+					bool held = g.rigidbody.velocity == Vector3.zero;
+					Shoot();
+					return held && g.rigidbody.velocity == new Vector3(0, 0, -1);
+				};
+				break;
+			case "SpotLight":
+				Light spot = At("Spot", new Vector3(0, 5, 0)).AddComponent<Light>();
+				GameObject spotTarget = At("SpotTarget", Vector3.zero);
+				Lay<Challenge_SpotLight>(l =>
+				{
+					Set(l, "mSpotLight", new[] { spot });
+					Set(l, "mSpotTarget", new[] { spotTarget });
+					Set(l, "STOP_RANGE", new Vector2(3, 3));
+					Set(l, "MOVE_SPEED", 2f);
+					Set(l, "RESET_LENGTH", 1f);
+				});
+				done = () => spotTarget.transform.position != Vector3.zero && Vector3.Dot(spot.transform.forward, (spotTarget.transform.position - spot.transform.position).normalized) > 0.999f;
+				break;
+			case "Gravity":
+				Vector3 normal = Physics.gravity;
+				Lay<Gravity_Change>(c => Set(c, "GRAVITY", new Vector3(0, -20, 0)));
+				done = () => Physics.gravity == new Vector3(0, -20, 0) && After(FRAME, () => { Stage.SetGameEnd(true); return true; }) && After(FRAME, () => Physics.gravity == normal);
+				break;
+			case "2D":
+				Vector3 normal2D = Physics.gravity;
+				GameObject eraser0 = At("Eraser0(Clone)", new Vector3(5, 0, 0));
+				g = Lay<Stage_2D>(d => { d.LEFT_LIMIT = 1; d.RIGHT_LIMIT = 2; Set(d, "GRAVITY", new Vector3(0, -20, 0)); });
+				done = () => eraser0.transform.position.x == 2 && Physics.gravity == new Vector3(0, -20, 0) && After(FRAME, () => { UnityEngine.Object.Destroy(g.gameObject); return true; }) && After(FRAME, () => Physics.gravity == normal2D);
+				break;
+			case "CenterOfMass":
+				g = Lay<CenterOfMass_Change>(c => { c.transform.position = new Vector3(3, 1, 0); c.mCenterObj = At("Center", new Vector3(3, 0.5f, 0), c).transform; });
+				done = () => g.rigidbody.centerOfMass == new Vector3(0, -0.5f, 0);
+				break;
+			case "Materials":
+				g = Lay<Material_Depth>(m => { m.gameObject.AddComponent<Renderer>(); m.gameObject.AddComponent<AutoDestroyMaterials>(); Set(m, "DEPTH", 5); });
+				Material mat = g.renderer.material;
+				done = () => mat.renderQueue == 2005 && Get<int>(g, "RENDER_QUEUE") == 2005 && After(FRAME, () => { UnityEngine.Object.Destroy(g.gameObject); return true; }) && After(FRAME, () => !mat);
+				break;
+			case "GoalEffect":
+				GameObject button = At("GoalButton", Vector3.zero);
+				button.transform.localScale = Vector3.one * 2;
+				GoalEffectScript goal = Lay<GoalEffectScript>(e => e.buttonEffect = new[] { e.gameObject.AddComponent<ParticleSystem>() }, button.transform);
+				done = () => !goal.gameObject.activeSelf && goal.buttonEffect[0].startSize == 2 && goal.buttonEffect[0].startSpeed == 10
+					&& After(0, () => { goal.Play(); return goal.gameObject.activeSelf && goal.buttonEffect[0].isPlaying; });
+				break;
+			case "PosRandom":
+				g = Lay<Challenge_PosRandom>(p => { Set(p, "RANDOM_RANGE", new Vector2(2, 3)); p.transform.position = new Vector3(10, 1, 10); });
+				done = () => g.transform.position != new Vector3(10, 1, 10) && Math.Abs(g.transform.position.x - 10) <= 2 && g.transform.position.y == 1 && Math.Abs(g.transform.position.z - 10) <= 3;
+				break;
+			case "Debug":
+				g = Lay<Challenge_Debug>();
+				done = () => !g.gameObject.activeSelf;
+				break;
+			case "Light":
+				Assert.True(Stage.GetStageTransform().GetComponentInChildren<Light>().enabled);
+				Lay<Challenge_InvisibleLight>();
+				done = () => !Stage.GetStageTransform().GetComponentInChildren<Light>().enabled;
+				break;
+			case "Lemon":
+				Challenge_Object lemon = Obj();
+				g = Lay<Challenge_LemonController>(l => l.mLemons = new[] { lemon });
+				done = () => Stage.GetObj(lemon.gameObject) == lemon && lemon.transform.parent == Stage.GetStageTransform()
+					&& After(FRAME, () => { UnityEngine.Object.Destroy(g.gameObject); return true; }) && After(2 * FRAME, () => !lemon);
+				break;
+			case "Camera":
+				Camera cam = Stage.Get3DCamera();
+				Vector3 home = cam.transform.position;
+				float view = cam.fieldOfView;
+				Lay<Challenge_StartCameraMove>(m => { Set(m, "START_POS", new Vector3(0, 0, -5)); Set(m, "MOVE_TIME", 0.5f); Set(m, "DELAY_TIME", 0.2f); Set(m, "FIELD_OF_VIEW", 30f); });
+				EngineHost.Step(FRAME);
+				Assert.Equal(home + new Vector3(0, 0, -5), cam.transform.position);
+				Assert.Equal(30f, cam.fieldOfView);
+				done = () => cam.transform.position == home && cam.fieldOfView == view;
+				break;
+			case "Trail":
+				g = Lay<Challebge_EraserTrailEffect>();
+				EngineHost.Step(FRAME);
+				Assert.True(g.gameObject.activeSelf);
+				Component flagged = Lay<Challebge_EraserTrailEffect>(t => Set(t, "EFFECT_NON_ACTIVE", true)), other = Lay<Challebge_EraserTrailEffect>();
+				done = () => g.gameObject.activeSelf && !flagged.gameObject.activeSelf && !other.gameObject.activeSelf;
+				break;
+		}
+		EngineHost.Run(1.0f);
+		Assert.True(done());
 	}
 
 	#endregion

@@ -346,7 +346,8 @@ namespace UnityEngine
 				Gather(go, tree);
 				foreach (GameObject g in tree)
 				{
-					foreach (Component c in g.mComponents.ToArray()) DestroyComponent(c);
+					// Behaviours first: in OnDestroy the object's other components are still there.
+					foreach (Component c in g.mComponents.OrderBy(c => !(c is MonoBehaviour)).ToArray()) DestroyComponent(c);
 					g.mDestroyed = true;
 				}
 				if (go.transform.mParent != null) go.transform.mParent.mChildren.Remove(go.transform);
