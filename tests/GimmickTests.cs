@@ -134,9 +134,9 @@ public class GimmickTests : StageTestBase
 		Assert.False(Players.GetGameStartFlg());
 		Assert.Equal(before, Snap(g.transform));
 		EngineHost.Run(0.6f);
-		Assert.True(Players.GetGameStartFlg(), "start");
+		Assert.True(Players.GetGameStartFlg());
 		EngineHost.Run(0.9f);
-		Assert.True(moved(), Snap(g.transform));
+		Assert.True(moved());
 
 		Stage.SetGameClear(true);
 		Stage.SetGameEnd(true);
@@ -513,6 +513,51 @@ public class GimmickTests : StageTestBase
 		}
 		EngineHost.Run(1.0f);
 		Assert.True(done());
+	}
+
+	#endregion
+
+	#region Rule
+
+	/// <summary>
+	/// Stage_CreateRoadForChara: the character rides its mover while road lies below it, is handed
+	/// to gravity with its mover off where the road ends, goes on once road is laid under it, and
+	/// clears the stage in the target circle.
+	/// </summary>
+	[Fact]
+	public void CreateRoadForCharaMovesTheCharacterOnTheRoadDropsItOffTheEndAndClearsAtTheTarget()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_Object chara = Obj("NormalObj");
+		chara.transform.position = Vector3.up;
+		Challenge_ObjMove move = chara.gameObject.AddComponent<Challenge_ObjMove>();
+		Set(move, "moveTarget", new[] { At("Goal", new Vector3(4, 1, 0)).transform });
+		Set(move, "MOVE_SPEED", 2f);
+		GameObject road = At("Road", Vector3.zero);
+		road.AddComponent<BoxCollider>().size = new Vector3(2, 1, 1);
+		Lay<Stage_CreateRoadForChara>(r =>
+		{
+			Set(r, "chara", chara);
+			Set(r, "charaScaffoldSize", 0.5f);
+			Set(r, "objMove", move);
+			Set(r, "targetPos", new Vector3(4, 1, 0));
+			Set(r, "targetCircleSize", 0.5f);
+		});
+		EngineHost.Run(0.5f);
+		Assert.True(chara.rigidbody.isKinematic && !chara.rigidbody.useGravity && move.enabled);
+
+		EngineHost.Run(0.5f);
+		Assert.True(!chara.rigidbody.isKinematic && chara.rigidbody.useGravity && !move.enabled);
+		Assert.InRange(chara.transform.position.x, 1.5f, 1.6f);
+		Assert.False(Stage.IsGameClear());
+
+		At("Road2", new Vector3(3, 0, 0)).AddComponent<BoxCollider>().size = new Vector3(4, 1, 1);
+		EngineHost.Step(FRAME);
+		Assert.True(chara.rigidbody.isKinematic && move.enabled);
+		EngineHost.Run(0.8f);
+		Assert.False(Stage.IsGameClear());
+		EngineHost.Run(0.5f);
+		Assert.True(Stage.IsGameClear());
 	}
 
 	#endregion
