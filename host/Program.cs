@@ -20,7 +20,7 @@ public static class Program
 	/// a blank placeholder, and the stage list, one area for each of Challenge_Data's sets of
 	/// stages, each stage's prefab (a blank placeholder) named by its number. Then the title scene
 	/// loads. The challenge's pause prefab carries its Challenge_Pause, which the scene
-	/// instantiates without asking for it.
+	/// instantiates without asking for it. MiniGameScene lays out the mini game scene when it loads.
 	/// </summary>
 	public static void Boot()
 	{
@@ -39,6 +39,7 @@ public static class Program
 		}
 		stageList.SetActive(true);
 		(Resources.Load("Challenge/UI/PauseAnchor") as GameObject).GetComponent<Challenge_Pause>();
+		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(MiniGameScene), "MiniGameScene"));
 		EngineHost.LoadScene("Title");
 		EngineHost.Step(1f / 60f);
 	}
@@ -111,5 +112,34 @@ public static class Program
 		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
 		if (bool.TryParse(text, out bool b)) return b;
 		return text;
+	}
+}
+
+/// <summary>
+/// What the mini game scene holds besides its root, laid out as it loads: the manager, with a blank
+/// stage prefab for each MiniGame_Data row (the first, the home run, showing the home-run result)
+/// and a blank eraser prefab for each eraser number, the first named as MiniGame_HomerunEraser
+/// looks for it; and the pause panel, hidden, with its MiniGame_Pause.
+/// </summary>
+public class MiniGameScene : MonoBehaviour
+{
+	void OnLevelWasLoaded(int level)
+	{
+		if (Application.loadedLevelName != "MiniGame") return;
+		MiniGame_MiniGameManager manager = EngineHost.CreateBlank(typeof(MiniGame_MiniGameManager), "MiniGame_MiniGameManager").GetComponent<MiniGame_MiniGameManager>();
+		manager.mStagePref = MiniGame_Data.mMiniGameData.Select((d, i) => (Resources.Load("MiniGame/Stage" + i) as GameObject).GetComponent<MiniGame_MiniGame>()).ToArray();
+		manager.mPlayerPref = Enumerable.Range(1, MiniGame_Data.mMiniGameData.Max(d => d.mUseEraserNo) + 1)
+			.Select(i => (Resources.Load("MiniGameEraser" + i.ToString("D2")) as GameObject).GetComponent<MiniGame_Player>()).ToArray();
+		System.Reflection.FieldInfo resultField = typeof(MiniGame_MiniGame).GetField("mResultObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		if (!(resultField.GetValue(manager.mStagePref[0]) is Result_HomerunEraser))
+		{
+			DestroyImmediate(((Component)resultField.GetValue(manager.mStagePref[0])).gameObject);
+			Result_HomerunEraser result = (Resources.Load("MiniGame/Stage0/Result") as GameObject).GetComponent<Result_HomerunEraser>();
+			result.transform.parent = manager.mStagePref[0].transform;
+			resultField.SetValue(manager.mStagePref[0], result);
+		}
+		GameObject pause = EngineHost.SceneRoot.GetComponent<Scene_MiniGame>().mPauseObject;
+		pause.SetActive(false);
+		pause.GetComponent<MiniGame_Pause>();
 	}
 }

@@ -75,7 +75,7 @@ public class MiniGame_Data : MonoBehaviour
 	/// Stage rows keep these as ints, so reordering the members changes the clear rule of every
 	/// stage using them.
 	/// </summary>
-	private enum CLEAR_TYPE_TABLE
+	public enum CLEAR_TYPE_TABLE
 	{
 		OTHER,
 		HOMERUN_ERASER,

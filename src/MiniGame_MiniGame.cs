@@ -56,28 +56,28 @@ public class MiniGame_MiniGame : StateBaseClass
         // イベント
         switch( MiniGame_Data.mMiniGameData[Scene_MiniGame.GetSelectMiniGameNo()].mClearType ) {
             // なし
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.NONE :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.OTHER :
                 break;
             // ホームランイレーザー
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.HOMERUN_ERASER :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.HOMERUN_ERASER :
                 SetState( StateMiniGameECHomeRunEraser );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.DESTROY_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.TARGET_DESTROY :
                 SetState( StateDestroyMiniGameEC );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.FALL_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.TARGET_FALL :
                 SetState( StateFallMiniGameEC );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.FALL_OUT_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.TARGET_FALL_OUT :
                 SetState( StateFallOutMiniGameEC );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.GET_POINT_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.GET_POINT :
                 SetState( StateGetPointMiniGameEC );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.ROT_MINI_GAME_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.TARGET_ROT :
                 SetState( StateRotMiniGameEC );
                 break;
-            case (int)MiniGame_Data.MINI_GAME_CLEAR_TYPE.ALL_DELETE_MINI_GAME_EC :
+            case (int)MiniGame_Data.CLEAR_TYPE_TABLE.ALL_DELETE :
                 SetState( StateAllDeleteMiniGameEC );
                 break;
         }

@@ -97,7 +97,7 @@ public class MiniGame_Object : StateBaseClass
 		return IsState( StateStop );
 	}
 
-	void OnCollisionEnter( Collision col )
+	void OnTriggerEnter( Collider col )
 	{
 		// Contact with the desk is ignored so it never counts as a goal.
 		if( col.gameObject.tag == "Field" )

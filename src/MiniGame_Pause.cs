@@ -87,7 +87,7 @@ public class MiniGame_Pause : MonoBehaviour
 			return;
 		}
 		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK01);
-		SceneManager.Instance.NextScene( SceneManager.SCENE_TYPE.CHALLENGE, LoadingManager.FADE_TYPE.OUT);
+		SceneManager.Instance.NextScene( SceneManager.SCENE_TYPE.MINI_GAME, LoadingManager.FADE_TYPE.OUT);
 
 		// The field is static, so it survives the scene change requested just above.
 		Scene_MiniGame.gsMiniGameRetry = true;

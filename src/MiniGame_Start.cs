@@ -131,7 +131,7 @@ public class MiniGame_Start : StateBaseClass
 			mStartText[i].ColorA = 1.0f - (mStateTime / DELETE_TIME);
 		}
 
-		if( mStateTime >= FADE_TIME )
+		if( mStateTime >= DELETE_TIME )
 		{
 			for( int  i = 0; i < mStartText.Length; i++ )
 			{

@@ -277,7 +277,8 @@ namespace UnityEngine
 				bool ready;
 				if (co.mWait is WaitForEndOfFrame) ready = endOfFrame;
 				else if (endOfFrame) ready = false;
-				else if (co.mWait is WaitForSeconds) ready = Time.time >= co.mResumeTime - 1e-5f;
+				// The wait starts at the end of the frame it was yielded in, so it never ends in that frame.
+				else if (co.mWait is WaitForSeconds) ready = Time.time >= co.mResumeTime - 1e-5f && Time.frameCount > co.mResumeFrame;
 				else if (co.mWait is Coroutine inner) ready = inner.mDone;
 				else ready = Time.frameCount > co.mResumeFrame;
 				if (ready) Advance(co);
@@ -392,8 +393,9 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Loads a scene: every object not kept by DontDestroyOnLoad goes, then the scene's root comes,
-		/// the class named Scene_&lt;name&gt;, as a blank placeholder. The scene files are not in the
-		/// project, so a scene that no class roots loads empty.
+		/// the class named Scene_&lt;name&gt;, as a blank placeholder, and live behaviours get
+		/// OnLevelWasLoaded. The scene files are not in the project, so a scene that no class roots
+		/// loads empty.
 		/// </summary>
 		public static GameObject LoadScene(string name)
 		{
@@ -407,6 +409,8 @@ namespace UnityEngine
 				.Select(a => a.GetType("Scene_" + name, false)).FirstOrDefault(t => t != null);
 			Console.WriteLine("[scene] " + name + (root == null ? " (no root class in src/: loaded empty)" : string.Empty));
 			SceneRoot = root == null ? null : CreateBlank(root, root.Name);
+			// Unity 4's OnLevelWasLoaded; no build index is kept, so it is 0 and loadedLevelName names the scene.
+			foreach (MonoBehaviour mb in sBehaviours.ToArray()) if (Live(mb)) Call(mb, "OnLevelWasLoaded", 0);
 			return SceneRoot;
 		}
 
