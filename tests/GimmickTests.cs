@@ -258,6 +258,8 @@ public class GimmickTests : StageTestBase
 			body.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 4);
 			body.rigidbody.angularVelocity = new Vector3(0, 4, 0);
 			Collider col = Col(At("Collider", new Vector3(2, 0, 0), body.transform).transform, t);
+			// The cushion reads the parent of the body it hit, so its part carries a rigidbody of its own.
+			if (kind == "Cushion") col.gameObject.AddComponent<Rigidbody>();
 			g.SendMessage(message, message.StartsWith("OnCollision") ? new Collision(col) : col);
 			Assert.Equal(t == tag, acted(col));
 		}
