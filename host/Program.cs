@@ -18,7 +18,8 @@ public static class Program
 	/// <summary>
 	/// What the first scene holds, kept across scenes: the help, which every scene's menus open, as
 	/// a blank placeholder, and the stage list, one area for each of Challenge_Data's sets of
-	/// stages, each stage's prefab (a blank placeholder) named by its number. Then the title scene
+	/// stages and the first two for each party type, each stage's prefab (a blank placeholder)
+	/// named by its number. Then the title scene
 	/// loads. The challenge's pause prefab carries its Challenge_Pause, which the scene
 	/// instantiates without asking for it.
 	/// </summary>
@@ -37,6 +38,8 @@ public static class Program
 			if (i % Challenge_Data.CHALLENGE_ONESET_NUM == 0) list.singleStageList.Add(new Challenge_StageList.AreaStageList(Challenge_Data.CHALLENGE_ONESET_NUM));
 			list.singleStageList[i / Challenge_Data.CHALLENGE_ONESET_NUM].stageNameList[i % Challenge_Data.CHALLENGE_ONESET_NUM] = "Stage" + i;
 		}
+		list.partyModeBattleStageList.AddRange(list.singleStageList.GetRange(0, 2));
+		list.partyModeCoopStageList.AddRange(list.singleStageList.GetRange(0, 2));
 		stageList.SetActive(true);
 		(Resources.Load("Challenge/UI/PauseAnchor") as GameObject).GetComponent<Challenge_Pause>();
 		EngineHost.LoadScene("Title");

@@ -84,7 +84,7 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// プレイヤーの消しゴムをステージのアンカーに出現させる（最初のプレイヤーから待機）
+	/// プレイヤーの消しゴムをステージのアンカーに出現させる（最初のプレイヤーから待機、他は置かれたまま止まる）
 	/// </summary>
 	public void APPEAR_ERASER()
 	{
@@ -107,6 +107,7 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 			mEraser[i].transform.parent = transform;
 			mEraser[i].rigidbody.mass = Challenge_Data.GetPuckStatusChallenge(eraserNo).mMass;
 			mEraser[i].SetPlayerNo(i);
+			mEraser[i].STATE_STOP_CHECK();
 			mStockNum[i] = stock;
 		}
 		mTurnNo = 0;

@@ -42,12 +42,13 @@ public class Challenge_StageManager : SingletonCustom<Challenge_StageManager>
 	#region Method
 
 	/// <summary>
-	/// 選択中のステージを生成（エリア = 番号 / 1セットの数、ステージ = 番号 % 1セットの数）
+	/// 選択中のステージを生成（エリア = 番号 / 1セットの数、パーティーは選択中のエリア、ステージ = 番号 % 1セットの数）
 	/// </summary>
 	public void CreateStage()
 	{
 		int no = Challenge_Data.GetSelectChallengeNo();
-		GameObject pref = SingletonCustom<Challenge_StageList>.Instance.GetStagePref(Challenge_Data.GetChallengeTye(), no / Challenge_Data.CHALLENGE_ONESET_NUM, no % Challenge_Data.CHALLENGE_ONESET_NUM);
+		int area = Challenge_Data.CheckChallengeType(Challenge_Data.ChallengeType.SINGLE) ? no / Challenge_Data.CHALLENGE_ONESET_NUM : Challenge_Data.GetSelectChallengeAreaNo();
+		GameObject pref = SingletonCustom<Challenge_StageList>.Instance.GetStagePref(Challenge_Data.GetChallengeTye(), area, no % Challenge_Data.CHALLENGE_ONESET_NUM);
 		mStageObj = (GameObject)Instantiate(pref, transform.position, pref.transform.rotation);
 		mStageObj.transform.parent = transform;
 

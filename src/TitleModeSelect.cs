@@ -41,10 +41,11 @@ public class TitleModeSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// チャレンジボタン
+	/// チャレンジボタン（1人用で入る）
 	/// </summary>
 	public void ClickChallengeButton()
 	{
+		if (!SingletonCustom<SceneManager>.Instance.GetFadeFlg()) Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.SINGLE);
 		mTitle.ClickChallengeButton();
 	}
 
@@ -57,7 +58,7 @@ public class TitleModeSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// パーティーモードボタン
+	/// パーティーモードボタン（1人用からは対戦で入り、パーティーからは前のタイプのまま）
 	/// </summary>
 	public void ClickPartyModeButton()
 	{
@@ -65,6 +66,7 @@ public class TitleModeSelect : MonoBehaviour
 		{
 			return;
 		}
+		if (Challenge_Data.CheckChallengeType(Challenge_Data.ChallengeType.SINGLE)) Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.PARTY_MODE_BATTLE);
 		SingletonCustom<SceneManager>.Instance.NextScene(SceneManager.SCENE_TYPE.PARTY_MODE_SELECT, LoadingManager.FADE_TYPE.OUT, false);
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK02, false, 0.0f, 1.0f, 1.0f);
 	}

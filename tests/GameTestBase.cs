@@ -6,8 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a fresh engine, an empty PlayerPrefs file of its own, no pause and a fixed
-/// random seed.
+/// Each test starts from a fresh engine, an empty PlayerPrefs file of its own, no pause, a fixed
+/// random seed and single play (the title's party entry sets a party type).
 /// </summary>
 public abstract class GameTestBase : IDisposable
 {
@@ -25,6 +25,7 @@ public abstract class GameTestBase : IDisposable
 		PlayerPrefs.DeleteAll();
 		StateBaseClass.SetPauseFlg(StateBaseClass.PAUSE_LEVEL.NONE);
 		UnityEngine.Random.InitState(1);
+		Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.SINGLE);
 	}
 
 	public virtual void Dispose()

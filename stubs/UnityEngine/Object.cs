@@ -170,14 +170,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The first one up the chain; a blank that finds none gives its own blank one.</summary>
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = transform; t != null; t = t.parent)
 			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null && !(c is Object o && !o)) return c;
+				foreach (Component c in t.gameObject.mComponents)
+				{
+					if (c is T found && c) return found;
+				}
 			}
-			return default(T);
+			return mBlank ? GetComponent<T>() : default(T);
 		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -6,6 +6,7 @@ namespace UnityEngine
 	{
 		public int renderQueue = 2000;
 		public Color color = Color.white;
+		public Texture mainTexture;
 	}
 
 	public class Sprite : Object { }

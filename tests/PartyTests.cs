@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The party mode: its stage select entered from the title as the host does, the party stage's
+/// rules, the enemy turns and the versus result, on stages laid out as the inspector would.
+/// </summary>
+public class PartyTests : StageTestBase
+{
+	const Challenge_Data.ChallengeType BATTLE = Challenge_Data.ChallengeType.PARTY_MODE_BATTLE, COOP = Challenge_Data.ChallengeType.PARTY_MODE_COOP;
+
+	static PartyModeSelectPage PagePrefab { get { return (Resources.Load("Page/PartyModeSelectPage") as GameObject).GetComponent<PartyModeSelectPage>(); } }
+
+	public override void Dispose()
+	{
+		Set(PagePrefab, "buttonList", new PartyModeSelectButton[0]);
+		Challenge_Data.SetSelectChallengeAreaNo(0);
+		base.Dispose();
+	}
+
+	#region Stage select
+
+	[Fact]
+	public void TheMultiMenuEntersVersusWhosePagesTypeButtonAndStageTapLoadTheChosenStage()
+	{
+		PartyModeSelectButton[] buttons = new PartyModeSelectButton[Challenge_Data.CHALLENGE_ONESET_NUM];
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			buttons[i] = (Resources.Load("PartyModeSelectButton" + i) as GameObject).GetComponent<PartyModeSelectButton>();
+			buttons[i].transform.parent = PagePrefab.transform;
+			(Resources.Load("PartyModeStage/Coop/Area01/Stage" + (6 + i)) as GameObject).GetComponent<PartyMode_Stage>().stageNo = i;
+		}
+		Set(PagePrefab, "buttonList", buttons);
+		Challenge_Data.SetChallengeClearData(COOP, 4, true);
+		Boot();
+		Tap("ClickMultiButton");
+		Tap("TitleModeSelect.ClickPartyModeButton");
+		EngineHost.Run(1.2f);
+		Assert.Equal(BATTLE, Challenge_Data.GetChallengeTye());
+		Tap("ClickTypeChangeButton");
+		EngineHost.Run(1.2f);
+		Assert.Equal(COOP, Challenge_Data.GetChallengeTye());
+		Assert.Equal(2, TakeOutput().Split("[scene] PartyModeSelect").Length - 1);
+
+		Scene_PartyModeSelect scene = Live<Scene_PartyModeSelect>();
+		Tap("ClickRightArrowButton");
+		EngineHost.Run(1f);
+		Assert.Equal(1, Get<ScrollManager>(scene, "scrollManager").GetNowAnchorNo());
+		Assert.Equal("エリア２", Get<TextMesh>(scene, "areaNoText").text);
+		PartyModeSelectButton[] page = Get<PartyModeSelectButton[]>(Get<List<PartyModeSelectPage>>(scene, "selectPageList")[1], "buttonList");
+		Assert.Equal(new[] { false, false, false, false, true, false }, page.Select(b => Get<GameObject>(b, "clearMark").activeSelf));
+
+		page[3].ClickButton();
+		page[5].ClickButton();
+		EngineHost.Run(1.2f);
+		Assert.Equal(new[] { 1, 3 }, new[] { Challenge_Data.GetSelectChallengeAreaNo(), Challenge_Data.GetSelectChallengeNo() });
+		Assert.Contains("[scene] Challenge", TakeOutput());
+		Assert.StartsWith("PartyModeStage/Coop/Area01/Stage9", Stage.GetPartyModeStage().name);
+	}
+
+	#endregion
+
+	#region Party stage rules
+
+	/// <summary>Enters party stage 0 of the type with that many players, laid out by layOut, and waits until play starts.</summary>
+	static void PlayParty(int players, System.Action<PartyMode_Stage> layOut, Challenge_Data.ChallengeType type = BATTLE)
+	{
+		Challenge_Data.SetChallengeType(type);
+		Enter<PartyMode_Stage>(0, s => { s.playerNum = players; layOut(s); });
+		EngineHost.Run(1.1f);
+		Assert.True(Players.GetGameStartFlg());
+	}
+
+	[Theory]
+	[InlineData(Challenge_Data.ClearType.TARGET_DROP)]
+	[InlineData(Challenge_Data.ClearType.TARGET_FALL)]
+	[InlineData(Challenge_Data.ClearType.CONTACT_CHECK)]
+	public void ACountRuleClearsWhenItsCountReachesTheNeededNumber(Challenge_Data.ClearType type)
+	{
+		Challenge_Object[] targets = null;
+		Challenge_HitCheck hit = null;
+		PlayParty(2, s =>
+		{
+			s.clearType = type;
+			s.clearNeedNum = 2;
+			s.objList = (targets = new[] { Obj(), Obj() }).ToList();
+			s.hitCheckList = new List<Challenge_HitCheck> { (hit = Obj().gameObject.AddComponent<Challenge_HitCheck>()) };
+		});
+		for (int i = 0; i < 2; i++)
+		{
+			Shoot();
+			Stop();
+			switch (type)
+			{
+				case Challenge_Data.ClearType.TARGET_DROP: Drop(targets[i]); break;
+				case Challenge_Data.ClearType.TARGET_FALL: targets[i].transform.eulerAngles = new Vector3(90, 0, 0); break;
+				default: hit.SendMessage("OnTriggerStay", Col(Players.GetMyEraser(i), Challenge_Data.TAG_PLAYER)); break;
+			}
+			EngineHost.Run(0.2f);
+			Assert.Equal(i == 1, Stage.IsGameClear());
+		}
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TooLittleStockLeftFailsTheStageOnlyWhereTheStageSaysSo(bool check)
+	{
+		PlayParty(2, s => { s.clearType = Challenge_Data.ClearType.TARGET_DROP; s.clearNeedNum = 3; s.stockNum = 0; s.objList = new List<Challenge_Object> { Obj(), Obj(), Obj() }; s.isFailureStockNotEnough = check; });
+		Shoot();
+		Stop();
+		Assert.Equal(check, Stage.IsGameFailed());
+	}
+
+	#endregion
+}
