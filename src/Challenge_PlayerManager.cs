@@ -201,13 +201,13 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// 動いていないか（待機、停止、クリアを含む）
+	/// 弾いた後に動きが止まったか（停止、クリアを含む。待機はまだ弾いていないので含まない）
 	/// </summary>
 	public bool IsPlayerMoveStop(int _no = -1, bool _isDropStop = true)
 	{
 		for (int i = 0; i < mEraser.Length; i++)
 		{
-			if ((_no == -1 || _no == i) && !mEraser[i].IsStandby() && !mEraser[i].IsClear() && !IsPlayerStop(i, _isDropStop)) return false;
+			if ((_no == -1 || _no == i) && !mEraser[i].IsClear() && !IsPlayerStop(i, _isDropStop)) return false;
 		}
 		return true;
 	}

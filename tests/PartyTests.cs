@@ -114,5 +114,81 @@ public class PartyTests : StageTestBase
 		Assert.Equal(check, Stage.IsGameFailed());
 	}
 
+	/// <summary>Three players needing one target each: the first and third drop one, and each count shows.</summary>
+	[Fact]
+	public void EachTargetCountsForTheTurnsPlayerWhoIsRankedOnReachingTheNumberAndAllButOneFinishing()
+	{
+		Challenge_Object[] targets = null;
+		PlayParty(3, s =>
+		{
+			s.clearType = Challenge_Data.ClearType.TARGET_DROP_PB;
+			s.clearNeedNum = 1;
+			s.objList = (targets = new[] { Obj(), Obj() }).ToList();
+			for (int i = 0; i < 3; i++)
+			{
+				ShowClearObjCnt count = (Resources.Load("ClearObjCnt" + i) as GameObject).GetComponent<ShowClearObjCnt>();
+				count.transform.parent = s.transform;
+				Set(count, "playerNo", i);
+			}
+		});
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.False(Stage.IsGameClear());
+			Shoot();
+			if (i != 1) Drop(targets[i / 2]);
+			Stop();
+		}
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 0, 2, -1 }, Stage.GetPlayerRank());
+		Assert.True(Players.GetMyEraser(0).IsClear() && !Players.GetMyEraser(1).IsClear());
+		Assert.Equal(new[] { "1", "0", "1" }, Stage.GetPartyModeStage().GetComponentsInChildren<ShowClearObjCnt>().Select(c => Get<TextMesh>(c, "showText").text));
+	}
+
+	#endregion
+
+	#region Enemy turns
+
+	/// <summary>Two players against two enemies: after each player's turn the next enemy on the desk shoots at a player.</summary>
+	[Fact]
+	public void OnceAllStopOneEnemyShootsAtAPlayerAndDroppedEnemiesAreSkippedUntilNoneIsLeft()
+	{
+		Challenge_Enemy[] enemies = new Challenge_Enemy[2];
+		PlayParty(2, s =>
+		{
+			s.isEnemy = true;
+			s.clearType = Challenge_Data.ClearType.ENEMY_DROP;
+			for (int i = 0; i < 2; i++)
+			{
+				enemies[i] = EngineHost.CreateBlank(typeof(Challenge_Enemy), "Enemy" + i).GetComponent<Challenge_Enemy>();
+				enemies[i].transform.position = new Vector3(i, 0, 5);
+			}
+			GameObject manager = new GameObject("EnemyManager");
+			manager.SetActive(false);
+			Set(manager.AddComponent<PartyMode_EnemyManager>(), "mEnemy", enemies);
+			manager.SetActive(true);
+		});
+		int[] shooters = { 0, 1, 1 };
+		for (int turn = 0; turn < 3; turn++)
+		{
+			Challenge_Player player = Eraser;
+			Shoot();
+			Assert.Equal(Vector3.zero, enemies[shooters[turn]].rigidbody.velocity);
+			Stop();
+			Challenge_Enemy enemy = enemies[shooters[turn]];
+			Vector3 aim = enemy.rigidbody.velocity;
+			Assert.Contains(Enumerable.Range(0, 2), i => Vector3.Dot(aim.normalized, (Players.GetMyEraser(i).transform.position - enemy.transform.position).normalized) > 0.996f);
+			Assert.Same(player, Eraser);
+			if (turn == 1)
+			{
+				enemy.rigidbody.velocity = Vector3.zero;
+				enemy.rigidbody.angularVelocity = Vector3.zero;
+			}
+			else Drop(enemy);
+			EngineHost.Run(0.6f);
+			Assert.NotSame(player, Eraser);
+			Assert.Equal(turn == 2, Stage.IsGameClear());
+		}
+	}
+
 	#endregion
 }
