@@ -189,13 +189,13 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// 止まっているか（-1は全員、落下した消しゴムは_isDropStopなら止まっている扱い）
+	/// 止まっているか（-1は全員、落下した消しゴムは_isDropStopなら落ちた時から、でなければ落下が確定して下に着いてから止まっている扱い）
 	/// </summary>
 	public bool IsPlayerStop(int _no = -1, bool _isDropStop = true)
 	{
 		for (int i = 0; i < mEraser.Length; i++)
 		{
-			if ((_no == -1 || _no == i) && !mEraser[i].IsStop() && !(_isDropStop && mEraser[i].IsDrop())) return false;
+			if ((_no == -1 || _no == i) && !mEraser[i].IsStop() && !(_isDropStop ? mEraser[i].IsDrop() : mEraser[i].IsDropDecision())) return false;
 		}
 		return true;
 	}

@@ -64,8 +64,8 @@ public class Stage_ChickenRaceFour : MonoBehaviour {
             // ドロップしていたならすでに地べたにいるので、スタート地点とゴール地点を計算することでランク決めする
             if (SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(i).IsDrop())
             {
-                // Dropped players are measured from the current player's X, not their own.
-                CalcManager.mCalcVector3.x = SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(-1).transform.position.x ;
+                // Dropped players are measured from the line at their own X.
+                CalcManager.mCalcVector3.x = SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(i).transform.position.x ;
                 CalcManager.mCalcVector3.y = transform.position.y;
                 CalcManager.mCalcVector3.z = transform.position.z;
 

@@ -43,7 +43,7 @@ public class Stage_RollingObject : MonoBehaviour
 			// Blocking objects are hidden and each rolling object is shown alone, so a cast can
 			// hit only the object being measured.
 			for (int i = 0; i < invisibleObjWhenCheck.Length; i++) invisibleObjWhenCheck[i].gameObject.SetActive(false);
-			for (int i = 0; i < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); i++) SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(i).gameObject.SetActive(true);
+			for (int i = 0; i < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); i++) SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(i).gameObject.SetActive(false);
 			for (int i = 0; i < rollingObj.Length; i++) rollingObj[i].gameObject.SetActive(false);
 			for (int i = 0; i < rollingObj.Length; i++)
 			{

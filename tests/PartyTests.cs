@@ -191,4 +191,106 @@ public class PartyTests : StageTestBase
 	}
 
 	#endregion
+
+	#region Ranking stages
+
+	/// <summary>A part of the stage prefab: a blank object carrying the rule, placed as the inspector would.</summary>
+	static T Part<T>(PartyMode_Stage s, string name, Vector3 position) where T : Component
+	{
+		T part = (Resources.Load("Part/" + name) as GameObject).GetComponent<T>();
+		part.transform.parent = s.transform;
+		part.transform.position = position;
+		return part;
+	}
+
+	/// <summary>The turn's player shoots, hit (the physics engine's part) runs, and the eraser comes to rest at a place (or drops there).</summary>
+	static void Turn(Vector3 at, bool drop = false, System.Action hit = null)
+	{
+		Challenge_Player eraser = Eraser;
+		Col(eraser, Challenge_Data.TAG_PLAYER);
+		Shoot();
+		if (hit != null) hit();
+		eraser.transform.position = at;
+		if (drop)
+		{
+			GameObject goal = new GameObject("GoalCheck");
+			goal.tag = "GoalCheck";
+			goal.transform.position = Vector3.down * 50;
+			eraser.SendMessage("OnTriggerEnter", goal.AddComponent<BoxCollider>());
+		}
+		Stop();
+	}
+
+	static void Shots(int stock, params System.Action<PartyMode_Stage>[] layOut)
+	{
+		PlayParty(3, s => { s.stockNum = stock; foreach (var l in layOut) l(s); });
+	}
+
+	[Fact]
+	public void DistanceCheckRanksByTheDistanceFromItsPointOnceNoStockIsLeft()
+	{
+		Shots(0, s => Part<Stage_DistanceCheck>(s, "Distance", Vector3.zero));
+		Turn(new Vector3(0, 0, -4));
+		Turn(new Vector3(0, 0, -2));
+		Assert.False(Stage.IsGameClear());
+		Turn(new Vector3(3, -5, 0), true);
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 1, 2, 0 }, Stage.GetPlayerRank());
+	}
+
+	/// <summary>Player 1 comes to rest in front of object 1, where the cast for it runs.</summary>
+	[Fact]
+	public void RollingObjectRanksEachPlayersObjectByItsDistanceFromTheLine()
+	{
+		Shots(0, s =>
+		{
+			Challenge_Object[] rolled = { Obj(), Obj() , Obj() };
+			for (int i = 0; i < 3; i++)
+			{
+				rolled[i].transform.position = new Vector3(3 * i, 0, -3 - 2 * ((i + 1) % 3));
+				rolled[i].gameObject.AddComponent<BoxCollider>();
+			}
+			Set(Part<Stage_RollingObject>(s, "Rolling", new Vector3(0, 0.5f, 0)), "rollingObj", rolled);
+		});
+		Turn(new Vector3(-5, 0, 0));
+		Turn(new Vector3(3, 0, -1.5f));
+		Turn(new Vector3(-5, 0, 5));
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 2, 0, 1 }, Stage.GetPlayerRank());
+	}
+
+	/// <summary>Player 0 rests on two areas and player 2 on one.</summary>
+	[Fact]
+	public void PointHitCheckGivesTheTurnsPlayerAPointPerAreaAndRanksByPoints()
+	{
+		Challenge_HitCheck[] areas = null;
+		Shots(0, s => Set(Part<Stage_PointHitCheck>(s, "Point", Vector3.zero), "hitCheckArea", areas = new[] { Obj().gameObject.AddComponent<Challenge_HitCheck>(), Obj().gameObject.AddComponent<Challenge_HitCheck>() }));
+		for (int i = 0; i < 3; i++)
+		{
+			Challenge_Player eraser = Eraser;
+			Turn(Vector3.zero, false, () =>
+			{
+				eraser.rigidbody.velocity = eraser.rigidbody.angularVelocity = Vector3.zero;
+				EngineHost.Run(0.1f);
+				for (int a = 0; a < new[] { 2, 0, 1 }[i]; a++) areas[a].SendMessage("OnTriggerStay", eraser.collider);
+			});
+		}
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 0, 2, 1 }, Stage.GetPlayerRank());
+	}
+
+	/// <summary>Player 0 drops over the edge at x 5; the others stop short of the line, player 1 nearest.</summary>
+	[Fact]
+	public void ChickenRaceRanksByTheDistanceToTheEdgeADroppedPlayerFromWhereItLies()
+	{
+		Shots(0, s => Set(Part<Stage_ChickenRaceFour>(s, "Chicken", Vector3.zero), "playerLayerMask", (LayerMask)1));
+		Turn(new Vector3(5, -3, 0.5f), true);
+		EngineHost.Run(1f);
+		Turn(new Vector3(1, 0, -3));
+		Turn(new Vector3(2, 0, -4.5f));
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 1, 0, 2 }, Stage.GetPlayerRank());
+	}
+
+	#endregion
 }
