@@ -73,8 +73,9 @@ public class Stage_SoccerFour : MonoBehaviour
 					{
 						Debug.Log("オウンゴール");
 
-						SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(0, (nowPlayerNo != 0) ? 0 : 1);
-						SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(1, (nowPlayerNo == 0) ? 0 : 1);
+						// The players still playing take the next ranks in order and the scorer the last.
+						for (int j = 0; j < goalCnt.Length; j++) if (j != nowPlayerNo && !SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(j).IsClear()) SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(j);
+						SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(nowPlayerNo);
 
 						SingletonCustom<Challenge_StageManager>.Instance.SetGameClear(true);
 						return;

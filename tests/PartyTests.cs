@@ -292,5 +292,110 @@ public class PartyTests : StageTestBase
 		Assert.Equal(new[] { 1, 0, 2 }, Stage.GetPlayerRank());
 	}
 
+	/// <summary>Four players, one goal to finish: player 0 scores into goal 1, then player 1 into its own goal.</summary>
+	[Fact]
+	public void SoccerCountsGoalsForAndAgainstAndAnOwnGoalEndsTheGameWithTheScorerLast()
+	{
+		Challenge_HitCheck[] goals = new Challenge_HitCheck[4];
+		TextMesh[] texts = new TextMesh[4];
+		Collider ball = null;
+		PlayParty(4, s =>
+		{
+			for (int i = 0; i < 4; i++)
+			{
+				Set(goals[i] = new GameObject("Goal").AddComponent<Challenge_HitCheck>(), "IS_MOMENT", true);
+				Set(goals[i], "IS_OBJ_CHECK", true);
+				texts[i] = new GameObject("Text").AddComponent<TextMesh>();
+			}
+			Challenge_Object obj = Obj("NormalObj");
+			ball = Col(obj, "NormalObj");
+			Stage_SoccerFour soccer = Part<Stage_SoccerFour>(s, "Soccer", Vector3.zero);
+			Set(soccer, "goalCheck", goals);
+			Set(soccer, "soccerBall", obj);
+			Set(soccer, "clearNeedNum", 1);
+			Set(soccer, "goalNumText", texts);
+			Set(soccer, "goalLid", texts.Select(t => t.gameObject).ToArray());
+		});
+		Turn(Vector3.zero, false, () => goals[1].SendMessage("OnTriggerEnter", ball));
+		Assert.Equal(new[] { "1位", "-1点", "0点", "0点" }, texts.Select(t => t.text));
+		Assert.False(Stage.IsGameClear());
+		Turn(Vector3.zero, false, () => goals[1].SendMessage("OnTriggerEnter", ball));
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 0, 2, 3, 1 }, Stage.GetPlayerRank());
+	}
+
+	/// <summary>Players 0 and 2 pass the relay on their way to the goal; player 1 reaches the goal without it.</summary>
+	[Fact]
+	public void EraserRaceRanksAPlayerAtTheGoalOnlyAfterTheRelay()
+	{
+		Shots(0, s =>
+		{
+			Stage_EraserRace goal = Part<Stage_EraserRace>(s, "RaceGoal", Vector3.zero);
+			Set(goal, "IS_GOAL_AREA", true);
+			Set(Part<Stage_EraserRace>(s, "RaceRelay", Vector3.zero), "goalArea", goal);
+		});
+		Stage_EraserRace[] race = Stage.GetPartyModeStage().GetComponentsInChildren<Stage_EraserRace>().Where(r => r.name.StartsWith("Part/")).ToArray();
+		for (int i = 0; i < 3; i++)
+		{
+			Challenge_Player eraser = Eraser;
+			Turn(Vector3.zero, false, () =>
+			{
+				if (i != 1) race[1].SendMessage("OnTriggerEnter", eraser.collider);
+				race[0].SendMessage("OnTriggerEnter", eraser.collider);
+			});
+		}
+		Assert.Equal(new[] { 0, 2, -1 }, Stage.GetPlayerRank());
+		Assert.False(Players.GetMyEraser(1).IsClear());
+	}
+
+	[Fact]
+	public void CrisisBattleRoyalDropsOneEdgeTileEachTimeThePlayersHaveStopped()
+	{
+		GameObject[] tiles = new GameObject[9];
+		Shots(0, s =>
+		{
+			for (int i = 0; i < tiles.Length; i++)
+			{
+				tiles[i] = new GameObject("Tile") { isStatic = true };
+				tiles[i].AddComponent<Rigidbody>().isKinematic = true;
+			}
+			Part<Stage_CrisisBattleRoyal>(s, "Royal", Vector3.zero).floorList = Enumerable.Range(0, 3).Select(z => new Stage_CrisisBattleRoyal.FloorList { floor = tiles.Skip(3 * z).Take(3).ToArray() }).ToArray();
+		});
+		EngineHost.Run(0.5f);
+		Assert.All(tiles, t => Assert.True(t.isStatic));
+		for (int turn = 1; turn <= 3; turn++)
+		{
+			Turn(Vector3.zero);
+			Assert.Equal(turn, tiles.Count(t => !t.isStatic && !t.rigidbody.isKinematic && t.transform.position.y < 0));
+		}
+		Assert.True(tiles[4].isStatic);
+	}
+
+	[Fact]
+	public void MoveAreaBattlesEnemyShootsAtItsGoalOnceStillAndComesBackAfterDropping()
+	{
+		Challenge_Enemy enemy = null;
+		Transform goal = null;
+		Shots(0, s =>
+		{
+			enemy = EngineHost.CreateBlank(typeof(Challenge_Enemy), "Enemy").GetComponent<Challenge_Enemy>();
+			enemy.transform.position = new Vector3(0, 0, 5);
+			goal = new GameObject("EnemyGoal").transform;
+			goal.position = new Vector3(4, 0, 2);
+			Stage_MoveAreaBattle battle = Part<Stage_MoveAreaBattle>(s, "MoveArea", Vector3.zero);
+			Set(battle, "enemy", enemy);
+			Set(battle, "enemyGoal", goal);
+		});
+		EngineHost.Run(0.6f);
+		Vector3 shot = enemy.rigidbody.velocity;
+		Assert.InRange(shot.magnitude, 8.8f, 8.9f);
+		Assert.True(Vector3.Dot(shot.normalized, new Vector3(0.8f, 0, -0.6f)) > 0.998f);
+
+		Drop(enemy);
+		EngineHost.Run(0.6f);
+		Assert.Equal(new Vector3(0, 1, 5), enemy.transform.position);
+		Assert.True(!enemy.IsDrop() && enemy.rigidbody.velocity == Vector3.zero);
+	}
+
 	#endregion
 }
