@@ -101,15 +101,14 @@ public class PartyBattle_Result : MonoBehaviour {
             playerNo[GetResultAnchorNo()].sprite[i].TextureName = "rp_player_" + SingletonCustom<Challenge_StageManager>.Instance.GetPlayerRank()[i];
         }
 
-        // Anchor 0 is two players and 2 is four players; three players (case 1) plays no animation
-        // and leaves closeTime unchanged.
+        // Anchor 0 is two players, 1 three and 2 four; three players play the same ranking
+        // animation as four.
         switch (GetResultAnchorNo())
         {
             case 0:
                 ShowResultTwo();
                 break;
             case 1:
-                break;
             case 2:
                 ShowResultFour();
                 break;

@@ -398,4 +398,62 @@ public class PartyTests : StageTestBase
 	}
 
 	#endregion
+
+	#region Versus result
+
+	static T[] Blanks<T>(string name, int count) where T : Component
+	{
+		return Enumerable.Range(0, count).Select(i => (Resources.Load("Result/" + name + i) as GameObject).GetComponent<T>()).ToArray();
+	}
+
+	/// <summary>
+	/// The result prefabs are not in the project: their panels for 2, 3 and 4 players are laid out, a
+	/// sprite per player. Three players rest on the distance point's line, the later ones nearer; the
+	/// result shows, a tap in its first quarter second is ignored and one after skips it, and the
+	/// challenge result follows, whose Next or Retry loads the next or the same stage.
+	/// </summary>
+	[Theory]
+	[InlineData(2, true)]
+	[InlineData(3, false)]
+	[InlineData(4, true)]
+	public void TheVersusResultShowsTheRanksUntilATapAfterAQuarterSecondThenTheResultGoesOn(int players, bool next)
+	{
+		PartyBattle_Result battle = (Resources.Load("Challenge/UI/PartyBattleResult") as GameObject).GetComponent<PartyBattle_Result>();
+		Challenge_Result result = (Resources.Load("Challenge/UI/ResultAnchor") as GameObject).GetComponent<Challenge_Result>();
+		GameObject[] anchors = Blanks<Transform>("Anchor", 3).Select(t => { t.gameObject.SetActive(false); return t.gameObject; }).ToArray();
+		Set(battle, "resultAnchor", anchors);
+		Set(battle, "playerNo", Enumerable.Range(2, 3).Select(n => new PartyBattle_Result.SpriteList { sprite = Blanks<tk2dSpriteController>("No" + n, n) }).ToArray());
+		Set(battle, "rankTex", Enumerable.Range(2, 3).Select(n => new PartyBattle_Result.SpriteList { sprite = Blanks<tk2dSpriteController>("Rank" + n, n) }).ToArray());
+		Set(battle, "playerShowEffect", Enumerable.Range(2, 3).Select(n => new PartyBattle_Result.EffectList { effect = Blanks<ParticleSystem>("Effect" + n, n) }).ToArray());
+		Set(battle, "playerNoAnchors", Blanks<Transform>("NoAnchor", players).Select(t => t.gameObject).ToArray());
+		Set(battle, "confettiEffect", Blanks<ParticleSystem>("Confetti", 1));
+		result.mPartyBattleClearAnchor = anchors;
+		result.mPlayerNo = Enumerable.Range(2, 3).Select(n => new Challenge_Result.PlayerNoList { playerNo = Blanks<tk2dSpriteController>("Text" + n, n) }).ToArray();
+
+		PlayParty(players, s => { s.stockNum = 0; Part<Stage_DistanceCheck>(s, "Distance", Vector3.zero); });
+		for (int i = 0; i < players; i++) Turn(new Vector3(0, 0, i - 5));
+		for (int i = 0; i < 90 && Live<PartyBattle_Result>() == null; i++) EngineHost.Step(FRAME);
+		PartyBattle_Result live = Live<PartyBattle_Result>();
+		int[] ranks = Enumerable.Range(0, players).Reverse().ToArray();
+		Assert.Equal(ranks.Select(r => "rp_player_" + r), Get<PartyBattle_Result.SpriteList[]>(live, "playerNo")[players - 2].sprite.Select(t => t.TextureName));
+		Assert.True(anchors[players - 2].activeSelf);
+
+		EngineHost.Touch(new Vector3(400, 600, 0), true);
+		EngineHost.Run(0.3f);
+		EngineHost.Touch(Input.mousePosition, false);
+		EngineHost.Step(FRAME);
+		Assert.True(live.IsInProduction());
+		Assert.DoesNotContain("[se] CHALLENGE_CLEAR", TakeOutput());
+		EngineHost.Touch(Input.mousePosition, true);
+		EngineHost.Run(0.1f);
+		Assert.False(live.IsInProduction());
+		Assert.Contains("[se] CHALLENGE_CLEAR", TakeOutput());
+		Assert.Equal(ranks.Select(r => "text_player_" + r), result.mPlayerNo[players - 2].playerNo.Select(t => t.TextureName));
+
+		Tap(next ? "Challenge_Result.ClickNextButton" : "Challenge_Result.ClickRetryButton");
+		EngineHost.Run(1.2f);
+		Assert.Contains("CreateStage : " + (next ? 1 : 0), TakeOutput());
+	}
+
+	#endregion
 }
