@@ -189,25 +189,25 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// 止まっているか（-1は全員、落下した消しゴムは_isDropStopなら落ちた時から、でなければ落下が確定して下に着いてから止まっている扱い）
+	/// 止まっているか（-1は全員、落下した消しゴムは_isDropStopなら止まっている扱い）
 	/// </summary>
 	public bool IsPlayerStop(int _no = -1, bool _isDropStop = true)
 	{
 		for (int i = 0; i < mEraser.Length; i++)
 		{
-			if ((_no == -1 || _no == i) && !mEraser[i].IsStop() && !(_isDropStop ? mEraser[i].IsDrop() : mEraser[i].IsDropDecision())) return false;
+			if ((_no == -1 || _no == i) && !mEraser[i].IsStop() && !(_isDropStop && mEraser[i].IsDrop())) return false;
 		}
 		return true;
 	}
 
 	/// <summary>
-	/// 弾いた後に動きが止まったか（停止、クリアを含む。待機はまだ弾いていないので含まない）
+	/// 弾いた後に動きが止まったか（停止、クリア、落下の確定を含む。待機はまだ弾いていないので含まない）
 	/// </summary>
 	public bool IsPlayerMoveStop(int _no = -1, bool _isDropStop = true)
 	{
 		for (int i = 0; i < mEraser.Length; i++)
 		{
-			if ((_no == -1 || _no == i) && !mEraser[i].IsClear() && !IsPlayerStop(i, _isDropStop)) return false;
+			if ((_no == -1 || _no == i) && !mEraser[i].IsClear() && !mEraser[i].IsDropDecision() && !IsPlayerStop(i, _isDropStop)) return false;
 		}
 		return true;
 	}
