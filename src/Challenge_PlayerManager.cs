@@ -84,7 +84,7 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// プレイヤーの消しゴムをステージのアンカーに出現させる（最初のプレイヤーから待機）
+	/// プレイヤーの消しゴムをステージのアンカーに出現させる（最初のプレイヤーから待機、他は置かれたまま止まる）
 	/// </summary>
 	public void APPEAR_ERASER()
 	{
@@ -107,6 +107,7 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 			mEraser[i].transform.parent = transform;
 			mEraser[i].rigidbody.mass = Challenge_Data.GetPuckStatusChallenge(eraserNo).mMass;
 			mEraser[i].SetPlayerNo(i);
+			mEraser[i].STATE_STOP_CHECK();
 			mStockNum[i] = stock;
 		}
 		mTurnNo = 0;
@@ -197,13 +198,13 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 	}
 
 	/// <summary>
-	/// 動いていないか（待機、停止、クリアを含む）
+	/// 弾いた後に動きが止まったか（停止、クリア、落下の確定を含む。待機はまだ弾いていないので含まない）
 	/// </summary>
 	public bool IsPlayerMoveStop(int _no = -1, bool _isDropStop = true)
 	{
 		for (int i = 0; i < mEraser.Length; i++)
 		{
-			if ((_no == -1 || _no == i) && !mEraser[i].IsStandby() && !mEraser[i].IsClear() && !IsPlayerStop(i, _isDropStop)) return false;
+			if ((_no == -1 || _no == i) && !mEraser[i].IsClear() && !mEraser[i].IsDropDecision() && !IsPlayerStop(i, _isDropStop)) return false;
 		}
 		return true;
 	}
