@@ -22,32 +22,10 @@ public class RulesAreaTests : StageTestBase
 		return rule;
 	}
 
-	/// <summary>A child collider of an object, as the erasers' and targets' prefabs carry them.</summary>
-	static Collider Part(Component owner)
-	{
-		GameObject part = new GameObject("Part");
-		part.tag = owner.tag;
-		part.transform.parent = owner.transform;
-		part.transform.localPosition = Vector3.zero;
-		return part.AddComponent<BoxCollider>();
-	}
-
 	static Collider Body()
 	{
 		Eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
 		return Part(Eraser);
-	}
-
-	/// <summary>The eraser comes to rest while a message (a stay) reaches the area every frame.</summary>
-	static void StopIn(Component area, object arg, string message = "OnTriggerStay")
-	{
-		Eraser.rigidbody.velocity = Vector3.zero;
-		Eraser.rigidbody.angularVelocity = Vector3.zero;
-		for (int i = 0; i < 30; i++)
-		{
-			area.SendMessage(message, arg);
-			EngineHost.Step(FRAME);
-		}
 	}
 
 	#endregion

@@ -8,26 +8,6 @@ using Xunit;
 /// </summary>
 public class RulesBallTests : StageTestBase
 {
-	/// <summary>A collider on a new child of the object, both with the tag.</summary>
-	static Collider Part(Component obj, string tag)
-	{
-		obj.gameObject.tag = tag;
-		GameObject part = new GameObject(tag);
-		part.transform.parent = obj.transform;
-		return Col(part.transform, tag);
-	}
-
-	/// <summary>The physics engine stops the eraser in the area and reports it staying there half a second.</summary>
-	static void StopIn(Component area, Collider eraser)
-	{
-		Eraser.rigidbody.velocity = Eraser.rigidbody.angularVelocity = Vector3.zero;
-		for (int i = 0; i < 30; i++)
-		{
-			area.SendMessage("OnTriggerStay", eraser);
-			EngineHost.Step(FRAME);
-		}
-	}
-
 	static GameObject[] Lamps(int n)
 	{
 		GameObject[] lamps = new GameObject[n];

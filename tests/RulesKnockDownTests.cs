@@ -10,26 +10,6 @@ public class RulesKnockDownTests : StageTestBase
 {
 	static readonly Vector3 DOWN = new Vector3(0, 0, 90);
 
-	/// <summary>A collider on a new child of the object, both with the tag.</summary>
-	static Collider Part(Component obj, string tag)
-	{
-		obj.gameObject.tag = tag;
-		GameObject part = new GameObject(tag);
-		part.transform.parent = obj.transform;
-		return Col(part.transform, tag);
-	}
-
-	/// <summary>The physics engine stops the eraser in the area and reports it staying there half a second.</summary>
-	static void StopIn(Component area, Collider eraser)
-	{
-		Eraser.rigidbody.velocity = Eraser.rigidbody.angularVelocity = Vector3.zero;
-		for (int i = 0; i < 30; i++)
-		{
-			area.SendMessage("OnTriggerStay", eraser);
-			EngineHost.Step(FRAME);
-		}
-	}
-
 	/// <summary>Row 89 (knock over the can and reach the goal): resting in the goal clears only once the can is down.</summary>
 	[Theory]
 	[InlineData("CallFall")]

@@ -46,18 +46,6 @@ public class RulesNgTests : StageTestBase
 		return new Collision(Eraser.gameObject.AddComponent<BoxCollider>());
 	}
 
-	/// <summary>The eraser comes to rest while a message (a stay) reaches the rule every frame.</summary>
-	static void StopIn(Component rule, object arg, string message)
-	{
-		Eraser.rigidbody.velocity = Vector3.zero;
-		Eraser.rigidbody.angularVelocity = Vector3.zero;
-		for (int i = 0; i < 30; i++)
-		{
-			rule.SendMessage(message, arg);
-			EngineHost.Step(FRAME);
-		}
-	}
-
 	#endregion
 
 	/// <summary>A target touching the pin fails the stage after half a second of unbroken contact.</summary>

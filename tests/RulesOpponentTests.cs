@@ -10,17 +10,6 @@ using Xunit;
 /// </summary>
 public class RulesOpponentTests : StageTestBase
 {
-	/// <summary>A stage script as its prefab holds it (references blank, arrays empty), given fields before it wakes.</summary>
-	static T Add<T>(params object[] fields) where T : Component
-	{
-		GameObject go = EngineHost.CreateBlank(typeof(Transform), typeof(T).Name);
-		go.SetActive(false);
-		T c = go.GetComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
-		go.SetActive(true);
-		return c;
-	}
-
 	/// <summary>A collider on a child of the eraser, as the racers' bodies are.</summary>
 	static Collider Body(Component racer)
 	{

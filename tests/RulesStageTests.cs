@@ -9,17 +9,6 @@ using Xunit;
 /// </summary>
 public class RulesStageTests : StageTestBase
 {
-	/// <summary>A stage script as its prefab holds it (references blank, arrays empty), given fields before it wakes.</summary>
-	static T Add<T>(params object[] fields) where T : Component
-	{
-		GameObject go = EngineHost.CreateBlank(typeof(Transform), typeof(T).Name);
-		go.SetActive(false);
-		T c = go.GetComponent<T>();
-		for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
-		go.SetActive(true);
-		return c;
-	}
-
 	/// <summary>A stage script on the stage prefab, as the inspector sets it: it comes with the stage, before the erasers.</summary>
 	static T OnStage<T>(Component stage, params object[] fields) where T : Component
 	{

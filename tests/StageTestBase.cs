@@ -111,4 +111,37 @@ public abstract class StageTestBase : GameTestBase
 		obj.gameObject.tag = tag;
 		return obj.gameObject.AddComponent<BoxCollider>();
 	}
+
+	/// <summary>A stage script as its prefab holds it (references blank, arrays empty), given fields before it wakes.</summary>
+	protected static T Add<T>(params object[] fields) where T : Component
+	{
+		GameObject go = EngineHost.CreateBlank(typeof(Transform), typeof(T).Name);
+		go.SetActive(false);
+		T c = go.GetComponent<T>();
+		for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
+		go.SetActive(true);
+		return c;
+	}
+
+	/// <summary>A child collider of an object, both tagged (the object's tag if none is given), as the erasers' and targets' prefabs carry them.</summary>
+	protected static Collider Part(Component obj, string tag = null)
+	{
+		tag = obj.gameObject.tag = tag ?? obj.gameObject.tag;
+		GameObject part = new GameObject(tag);
+		part.transform.parent = obj.transform;
+		part.transform.localPosition = Vector3.zero;
+		return Col(part.transform, tag);
+	}
+
+	/// <summary>The eraser comes to rest while a message (a stay) reaches the area every frame for half a second.</summary>
+	protected static void StopIn(Component area, object arg, string message = "OnTriggerStay")
+	{
+		Eraser.rigidbody.velocity = Vector3.zero;
+		Eraser.rigidbody.angularVelocity = Vector3.zero;
+		for (int i = 0; i < 30; i++)
+		{
+			area.SendMessage(message, arg);
+			EngineHost.Step(FRAME);
+		}
+	}
 }
