@@ -107,12 +107,11 @@ public class GoEraserStart : StateBaseClass {
   {
     for ( int i = 0; i < mStartText.Length; ++i )
     {
-      // Fades over DELETE_TIME, but the state ends at FADE_TIME and forces alpha to 0. The fade
-      // only reaches 0 on its own if DELETE_TIME is not longer than FADE_TIME.
+      // Fades over DELETE_TIME, and the state ends when it reaches 0.
       mStartText[i].ColorA = 1.0f - ( mStateTime / DELETE_TIME );
     }
 
-    if ( mStateTime >= FADE_TIME )
+    if ( mStateTime >= DELETE_TIME )
     {
       for ( int i = 0; i < mStartText.Length; ++i )
       {

@@ -202,4 +202,22 @@ public class GoEraserTests : GameTestBase
 		Assert.Equal("00:00.00", Get<TextMesh>(result, "bestTimeText").text);
 		Assert.Equal(points, GameSaveData.GetEraserPoint());
 	}
+
+	[Fact]
+	public void TheStartTextFadesOverItsDeleteTimeAfterTheSweep()
+	{
+		GoEraserStart start = new GameObject("Start").AddComponent<GoEraserStart>();
+		tk2dSpriteController text = new GameObject("Text").AddComponent<tk2dSpriteController>();
+		text.gameObject.AddComponent<Rigidbody>();
+		start.mStartText = new[] { text };
+		start.mStartEraser = new GameObject("Eraser").AddComponent<tk2dSpriteController>();
+		EngineHost.Step(FRAME);
+		start.STATE_START();
+		while (text.ColorA >= 1.0f) EngineHost.Step(FRAME);
+		Assert.True(start.IsGameStart());
+		EngineHost.Run(0.35f);
+		Assert.InRange(text.ColorA, 0.1f, 0.4f);
+		EngineHost.Run(0.2f);
+		Assert.Equal(0.0f, text.ColorA);
+	}
 }
