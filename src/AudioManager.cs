@@ -126,6 +126,11 @@ public class AudioManager : SingletonCustom<AudioManager>
 	/// </summary>
 	public void SeStop(SE_INDEX _index)
 	{
+		if (!GetSeFlg())
+		{
+			return;
+		}
+		Debug.Log("[se] stop " + _index);
 	}
 
 	/// <summary>

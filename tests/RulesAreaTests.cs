@@ -9,27 +9,6 @@ using Xunit;
 /// </summary>
 public class RulesAreaTests : StageTestBase
 {
-	#region Helpers
-
-	/// <summary>A rule on an object of its own, set as the inspector would before it wakes.</summary>
-	static T Rule<T>(Action<T> set = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		T rule = go.AddComponent<T>();
-		if (set != null) set(rule);
-		go.SetActive(true);
-		return rule;
-	}
-
-	static Collider Body()
-	{
-		Eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
-		return Part(Eraser);
-	}
-
-	#endregion
-
 	/// <summary>The area wants the eraser at rest inside, turned 90 ±10 degrees about Y.</summary>
 	[Theory]
 	[InlineData(95.0f, true)]

@@ -18,27 +18,6 @@ public class RulesNgTests : StageTestBase
 
 	#region Helpers
 
-	/// <summary>A rule on an object of its own, set as the inspector would before it wakes.</summary>
-	static T Rule<T>(Action<T> set = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		T rule = go.AddComponent<T>();
-		if (set != null) set(rule);
-		go.SetActive(true);
-		return rule;
-	}
-
-	/// <summary>The eraser's trigger collider, a child of the tagged eraser as in its prefab.</summary>
-	static Collider Body()
-	{
-		Eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
-		GameObject body = new GameObject("Body");
-		body.tag = Challenge_Data.TAG_PLAYER;
-		body.transform.parent = Eraser.transform;
-		return body.AddComponent<BoxCollider>();
-	}
-
 	/// <summary>A collision with the eraser, which the physics engine reports on the eraser's body.</summary>
 	static Collision Hit()
 	{

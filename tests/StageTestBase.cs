@@ -144,4 +144,21 @@ public abstract class StageTestBase : GameTestBase
 			EngineHost.Step(FRAME);
 		}
 	}
+
+	/// <summary>A rule on an object of its own, set as the inspector would before it wakes.</summary>
+	protected static T Rule<T>(Action<T> set = null) where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		T rule = go.AddComponent<T>();
+		if (set != null) set(rule);
+		go.SetActive(true);
+		return rule;
+	}
+
+	/// <summary>The eraser's collider, a child of the tagged eraser as in its prefab.</summary>
+	protected static Collider Body()
+	{
+		return Part(Eraser, Challenge_Data.TAG_PLAYER);
+	}
 }

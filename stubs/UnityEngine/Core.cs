@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		static float sTimeScale = 1f;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; internal set; }
@@ -30,7 +29,6 @@ namespace UnityEngine
 		/// <summary>Seeds the generator, so that a run can be repeated.</summary>
 		public static void InitState(int seed) { sRandom = new System.Random(seed); }
 
-		public static float value { get { return (float)sRandom.NextDouble(); } }
 		/// <summary>A float in [min, max], both ends included.</summary>
 		public static float Range(float min, float max) { return min + (max - min) * (float)sRandom.NextDouble(); }
 		/// <summary>An int in [min, max), the maximum excluded; min when the range is empty.</summary>
@@ -93,7 +91,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 

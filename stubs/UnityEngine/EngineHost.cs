@@ -181,7 +181,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the given length in seconds, as Unity's player loop does.</summary>
 		public static void Step(float dt)
 		{
-			Time.unscaledDeltaTime = dt;
 			float scaled = dt * Time.timeScale;
 			Time.time += scaled;
 			Time.frameCount++;
@@ -302,11 +301,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
 			sInvokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return sInvokes.Any(i => i.owner == (object)owner && i.method == method);
 		}
 
 		static void RunInvokes()

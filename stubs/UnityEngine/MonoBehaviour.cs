@@ -43,14 +43,8 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)r);
 		}
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) EngineHost.StopCoroutines(this, routine.mRoutine); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

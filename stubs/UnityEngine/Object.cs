@@ -114,8 +114,6 @@ namespace UnityEngine
 			EngineHost.RefreshTree(this);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return EngineHost.AddComponent(this, type, false); }
 
@@ -239,7 +237,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
 
 		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
 		public Renderer renderer { get { return mGameObject.renderer; } }
