@@ -7,7 +7,7 @@
 //   touch <x> <y>                      the finger goes down, or moves, at that screen point, then a frame
 //   release                            the finger lifts, then a frame
 //   pause | resume                     the app goes to the background or comes back
-//   quit
+//   quit                               the data is saved, as Unity does when the app quits; also at the end of input
 using System;
 using System.Globalization;
 using System.Linq;
@@ -21,11 +21,21 @@ public static class Program
 	/// stages and the first two for each party type, each stage's prefab (a blank placeholder)
 	/// named by its number. Then the title scene
 	/// loads. The challenge's pause prefab carries its Challenge_Pause, which the scene
-	/// instantiates without asking for it. MiniGameScene lays out the mini game scene when it loads.
+	/// instantiates without asking for it. Each help prefab holds one blank page. SceneLayout lays
+	/// out what a scene holds when it loads.
 	/// </summary>
 	public static void Boot()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(Scene_Help), "Scene_Help"));
+		GameObject help = EngineHost.CreateBlank(typeof(Scene_Help), "Scene_Help");
+		UnityEngine.Object.DontDestroyOnLoad(help);
+		foreach (string pref in new[] { "mHelpObjJapanesePref", "mHelpObjEnglishPref" })
+		{
+			HelpManager manager = (HelpManager)SceneLayout.Field(typeof(Scene_Help), pref).GetValue(help.GetComponent<Scene_Help>());
+			GameObject page = new GameObject("Page0");
+			page.transform.parent = manager.transform;
+			page.SetActive(false);
+			SceneLayout.Field(typeof(HelpManager), "mHelpList").SetValue(manager, new[] { page });
+		}
 		GameObject stageList = new GameObject("Challenge_StageList");
 		UnityEngine.Object.DontDestroyOnLoad(stageList);
 		stageList.SetActive(false);
@@ -42,7 +52,7 @@ public static class Program
 		list.partyModeCoopStageList.AddRange(list.singleStageList.GetRange(0, 2));
 		stageList.SetActive(true);
 		(Resources.Load("Challenge/UI/PauseAnchor") as GameObject).GetComponent<Challenge_Pause>();
-		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(MiniGameScene), "MiniGameScene"));
+		UnityEngine.Object.DontDestroyOnLoad(EngineHost.CreateBlank(typeof(SceneLayout), "SceneLayout"));
 		EngineHost.LoadScene("Title");
 		EngineHost.Step(1f / 60f);
 	}
@@ -59,6 +69,7 @@ public static class Program
 			switch (words[0])
 			{
 				case "quit":
+					PlayerPrefs.Save();
 					return 0;
 				case "wait":
 					EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -86,13 +97,24 @@ public static class Program
 					break;
 			}
 		}
+		PlayerPrefs.Save();
 		return 0;
 	}
 
+	/// <summary>
+	/// Sends what a button or the finger sends: a button's handler (the game names them Click…, and
+	/// also ClicRightArrowButton and the login bonus's CloseListDialog) or the flick, Shot. A stage
+	/// button of a locked area lies under the lock cover, which takes its tap.
+	/// </summary>
 	public static void Tap(string target, object arg)
 	{
 		int dot = target.LastIndexOf('.');
 		string method = target.Substring(dot + 1);
+		if (!method.StartsWith("Click") && method != "ClicRightArrowButton" && method != "CloseListDialog" && method != "Shot")
+		{
+			Console.WriteLine(method + " is not a message that a button or the finger sends");
+			return;
+		}
 		GameObject go = EngineHost.SceneRoot;
 		if (dot > 0)
 		{
@@ -104,6 +126,12 @@ public static class Program
 		if (go == null)
 		{
 			Console.WriteLine("nothing live holds " + target);
+			return;
+		}
+		if (Application.loadedLevelName == "ChallengeSelect" && go == EngineHost.SceneRoot && method == "ClickButton" && arg is int stage
+			&& ((bool[])SceneLayout.Field(typeof(Scene_ChallengeSelect), "lockData").GetValue(go.GetComponent<Scene_ChallengeSelect>()))[stage / Challenge_Data.CHALLENGE_ONESET_NUM])
+		{
+			Console.WriteLine("area " + stage / Challenge_Data.CHALLENGE_ONESET_NUM + " is locked: its cover takes the tap");
 			return;
 		}
 		go.SendMessage(method, arg);
@@ -119,21 +147,46 @@ public static class Program
 }
 
 /// <summary>
-/// What the mini game scene holds besides its root, laid out as it loads: the manager, with a blank
-/// stage prefab for each MiniGame_Data row (the first, the home run, showing the home-run result)
-/// and a blank eraser prefab for each eraser number, the first named as MiniGame_HomerunEraser
-/// looks for it; and the pause panel, hidden, with its MiniGame_Pause.
+/// What a scene holds besides its root, laid out blank as it loads. The mini game: the manager, with
+/// a blank stage prefab for each MiniGame_Data row (the first, the home run, showing the home-run
+/// result) and a blank eraser prefab for each eraser number, the first named as
+/// MiniGame_HomerunEraser looks for it; and the pause panel, hidden, with its MiniGame_Pause. The
+/// challenge select: a collaboration object for each number that its areas name. The challenge: the
+/// collaboration dialog, hidden.
 /// </summary>
-public class MiniGameScene : MonoBehaviour
+public class SceneLayout : MonoBehaviour
 {
+	public static System.Reflection.FieldInfo Field(Type type, string name)
+	{
+		return type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+	}
+
 	void OnLevelWasLoaded(int level)
 	{
-		if (Application.loadedLevelName != "MiniGame") return;
+		switch (Application.loadedLevelName)
+		{
+			case "ChallengeSelect":
+				Scene_ChallengeSelect select = EngineHost.SceneRoot.GetComponent<Scene_ChallengeSelect>();
+				int collaboNum = ((System.Collections.Generic.Dictionary<int, int>)Field(typeof(Scene_ChallengeSelect), "collaboData").GetValue(select)).Values.Max() + 1;
+				Field(typeof(Scene_ChallengeSelect), "collaboObj").SetValue(select, Enumerable.Range(0, collaboNum).Select(i => new GameObject("Collabo" + i)).ToArray());
+				break;
+			case "Challenge":
+				ClusterBattleCollaboDialog collabo = EngineHost.CreateBlank(typeof(ClusterBattleCollaboDialog), "ClusterBattleCollaboDialog").GetComponent<ClusterBattleCollaboDialog>();
+				((GameObject)Field(typeof(ClusterBattleCollaboDialog), "dialog").GetValue(collabo)).SetActive(false);
+				break;
+			case "MiniGame":
+				LayOutMiniGame();
+				break;
+		}
+	}
+
+	void LayOutMiniGame()
+	{
 		MiniGame_MiniGameManager manager = EngineHost.CreateBlank(typeof(MiniGame_MiniGameManager), "MiniGame_MiniGameManager").GetComponent<MiniGame_MiniGameManager>();
 		manager.mStagePref = MiniGame_Data.mMiniGameData.Select((d, i) => (Resources.Load("MiniGame/Stage" + i) as GameObject).GetComponent<MiniGame_MiniGame>()).ToArray();
 		manager.mPlayerPref = Enumerable.Range(1, MiniGame_Data.mMiniGameData.Max(d => d.mUseEraserNo) + 1)
 			.Select(i => (Resources.Load("MiniGameEraser" + i.ToString("D2")) as GameObject).GetComponent<MiniGame_Player>()).ToArray();
-		System.Reflection.FieldInfo resultField = typeof(MiniGame_MiniGame).GetField("mResultObj", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		System.Reflection.FieldInfo resultField = Field(typeof(MiniGame_MiniGame), "mResultObj");
 		if (!(resultField.GetValue(manager.mStagePref[0]) is Result_HomerunEraser))
 		{
 			DestroyImmediate(((Component)resultField.GetValue(manager.mStagePref[0])).gameObject);

@@ -173,6 +173,23 @@ public class ChallengeSelectTests : GameTestBase
 	}
 
 	[Fact]
+	public void ATypedUnlockAndALockedAreasStageTapLeaveTheAreaLockedAndThePointsAsTheyWere()
+	{
+		Scene_ChallengeSelect scene = Enter(2);
+		Tap("ClicRightArrowButton");
+		EngineHost.Run(1f);
+		int points = Points;
+		TakeOutput();
+		Tap("UnlockChallenge");
+		Tap("ClickButton", 6);
+		EngineHost.Run(1f);
+		Assert.False(Challenge_Data.IsUnlockChallenge(SINGLE, 1));
+		Assert.True(Locked(Page(scene, 1)));
+		Assert.Equal(points, Points);
+		Assert.DoesNotContain("[scene]", TakeOutput());
+	}
+
+	[Fact]
 	public void ShortOfPointsTheLockTapOffersFreePointsAndTakesNone()
 	{
 		Scene_ChallengeSelect scene = Enter(2);

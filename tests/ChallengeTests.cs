@@ -389,9 +389,9 @@ public class ChallengeTests : StageTestBase
 	[Fact]
 	public void Stage147sCollaborationDialogOpensOnceAfterAClearAndHoldsTheButtonsUntilClosed()
 	{
-		ClusterBattleCollaboDialog dialog = null;
-		Enter<Challenge_Stage>(Challenge_Data.CB_COLLABO_STAGE_NO, s => dialog = EngineHost.CreateBlank(typeof(ClusterBattleCollaboDialog), "Collabo").GetComponent<ClusterBattleCollaboDialog>());
-		Get<GameObject>(dialog, "dialog").SetActive(false);
+		Enter<Challenge_Stage>(Challenge_Data.CB_COLLABO_STAGE_NO, null);
+		ClusterBattleCollaboDialog dialog = Live<ClusterBattleCollaboDialog>();
+		Assert.False(dialog.IsOpen());
 		EngineHost.Run(1.1f);
 		Stage.SetGameClear(true);
 		EngineHost.Run(2.5f);

@@ -156,7 +156,7 @@ public class OnlineTests : GameTestBase
 		field.text = input;
 		Set(check, "text", field);
 		EngineHost.Step(FRAME);
-		Tap("InputCheck.Check");
+		check.Check();
 		Assert.Equal(expected, field.text);
 	}
 }

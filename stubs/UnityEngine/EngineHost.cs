@@ -86,7 +86,8 @@ namespace UnityEngine
 			if (typeof(Transform).IsAssignableFrom(type)) return type.IsInstanceOfType(go.transform) ? go.transform : ReplaceTransform(go, type);
 			Component c = (Component)Activator.CreateInstance(type);
 			c.mGameObject = go;
-			if (blank) FillBlank(c, go, go.mBlankDepth);
+			// Unity's serializer starts a new component's arrays, lists and strings empty; a blank's references are blank objects too.
+			FillBlank(c, go, blank ? go.mBlankDepth : BLANK_DEPTH);
 			go.mComponents.Add(c);
 			if (c is MonoBehaviour mb) sBehaviours.Add(mb);
 			RefreshTree(go);
@@ -161,6 +162,8 @@ namespace UnityEngine
 				if (!mb.mStarted && Live(mb))
 				{
 					mb.mStarted = true;
+					// Unity sends OnApplicationPause(false) as each object starts, after its Awake.
+					Call(mb, "OnApplicationPause", false);
 					Call(mb, "Start");
 				}
 			}
