@@ -5,9 +5,11 @@ using UnityEngine;
 /// Makes one eraser per player at the stage's anchors, keeps each player's stock and passes the
 /// turn in order once the turn's eraser has come to rest. A stock of -1 is infinite; otherwise a
 /// shot takes one and a player may shoot while the stock is 0 or more, so the stock left after a
-/// turn is the shots left minus one. When no player can shoot any more, play finishes and the
-/// stage fails unless it says otherwise. GetMyEraser(-1) and GetStockNum(-1) mean the turn's
-/// player; in the stop, drop and stock-out checks -1 means every player (any one, for the drop).
+/// turn is the shots left minus one. When no player can shoot any more, play finishes: a defense
+/// stage clears if its targets held, any other fails unless it says otherwise. Where the player
+/// stays, each eraser stays where it stopped and the next turn's comes at the anchor.
+/// GetMyEraser(-1) and GetStockNum(-1) mean the turn's player; in the stop, drop and stock-out
+/// checks -1 means every player (any one, for the drop).
 /// </summary>
 public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 {
@@ -67,6 +69,17 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 			int no = (mTurnNo + i) % mEraser.Length;
 			if ((!mEraser[no].IsDrop() || isReset) && !mEraser[no].IsClear() && !IsNoneStock(no))
 			{
+				// プレイヤー残留：止まった消しゴムはその場に残し（リジットボディ追加の設定時だけ押されて動く）、
+				// 次の消しゴムをアンカーに出す
+				Challenge_Stage single = stage.GetStage();
+				if (single != null && single.IsPlayerStay())
+				{
+					Transform at = single.mPlayerAnchor.Length > 0 ? single.mPlayerAnchor[0].transform : stage.GetStageTransform();
+					mEraser[no] = (Challenge_Player)Instantiate(eraser, at.position, at.rotation);
+					mEraser[no].transform.parent = transform;
+					eraser.rigidbody.isKinematic = !single.IsPlayerStayAddRigidbody();
+					Destroy(eraser);
+				}
 				mTurnNo = no;
 				mEraser[no].STATE_STANDBY();
 				ShowTurnCutIn(no, 0.0f);
@@ -74,10 +87,14 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 			}
 		}
 
-		// 誰も弾けない
+		// 誰も弾けない（防衛チャレンジは守りきっていればクリア）
 		mFinishFlg = true;
 		Debug.Log("Stock out");
-		if (stage.GetStage() == null || !stage.GetStage().IsNotFailedWithStockEmpty())
+		if (stage.GetStage() != null && stage.GetStage().IsDefenseChallenge() && stage.GetStage().IsDefenseChallengeFinish())
+		{
+			stage.SetGameClear(true);
+		}
+		else if (stage.GetStage() == null || !stage.GetStage().IsNotFailedWithStockEmpty())
 		{
 			stage.SetGameFailed(true);
 		}

@@ -375,12 +375,7 @@ public class Challenge_Stage : StateBaseClass
 	/// </summary>
 	private void StateFallOutChallengeEC()
 	{
-		// ターゲットオブジェクトが1つでも決まった位置にないならNG
-		if( IsTargetAllStop() && IsTargetAllActive() )
-		{
-			// クリア処理
-			SingletonCustom<Challenge_StageManager>.Instance.SetGameClear( true );
-		}
+		// 防衛チャレンジ：弾き切った時にChallenge_PlayerManagerがIsDefenseChallengeFinishで判定する
 	}
 
 	/// <summary>
@@ -652,12 +647,12 @@ public class Challenge_Stage : StateBaseClass
 	}
 
 	/// <summary>
-	/// 防衛チャレンジかどうかを返す
+	/// 防衛チャレンジかどうかを返す（落下クリアチェックの面も含む）
 	/// </summary>
 	/// <returns></returns>
 	public bool IsDefenseChallenge()
 	{
-		return DEFENSE_CHALLENGE;
+		return DEFENSE_CHALLENGE || IsState( StateFallOutChallengeEC );
 	}
 
 	/// <summary>

@@ -89,13 +89,12 @@ public class ChallengeTests : StageTestBase
 
 	#region Clear rules
 
-	/// <summary>Row 5 destroys, 0 knocks over, 24 turns (the dice), 37 deletes all, 14 keeps the targets on the desk.</summary>
+	/// <summary>Row 5 destroys, 0 knocks over, 24 turns (the dice), 37 deletes all.</summary>
 	[Theory]
 	[InlineData(5)]
 	[InlineData(0)]
 	[InlineData(24)]
 	[InlineData(37)]
-	[InlineData(14)]
 	public void EachTargetRuleClearsOnlyOnceItsConditionHolds(int no)
 	{
 		Challenge_Object target = null;
@@ -103,7 +102,6 @@ public class ChallengeTests : StageTestBase
 		{
 			Targets(s, target = Obj());
 			if (no == 24) target.transform.eulerAngles = new Vector3(90, 0, 0);
-			if (no == 14) target.rigidbody.velocity = Vector3.forward;
 		});
 		Shoot();
 		Stop();
@@ -116,33 +114,60 @@ public class ChallengeTests : StageTestBase
 			case 0: target.transform.eulerAngles = new Vector3(0, 0, 80); break;
 			case 24: target.transform.eulerAngles = Vector3.zero; break;
 			case 37: target.gameObject.SetActive(false); break;
-			case 14: target.rigidbody.velocity = Vector3.zero; break;
 		}
 		Stop();
 		Assert.True(Stage.IsGameClear());
 	}
 
-	/// <summary>Row 34 needs 100 points with three stock: one stop in a 100 area clears; with 10 points at best, a stop outside fails.</summary>
+	/// <summary>Row 14 keeps the pencil case (at rest) on the desk with stock 5: nothing ends before the sixth shot has stopped, which clears if it is still there and fails if it was knocked out of sight.</summary>
 	[Theory]
-	[InlineData(100, true)]
-	[InlineData(10, false)]
-	public void GetPointClearsOnThePointsOrFailsWhenTheStockLeftCannotReachThem(int point, bool clear)
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DefenseEndsWhenTheShotsAreUsedUp(bool lost)
+	{
+		Challenge_Object pencil = null;
+		Play(14, s => Targets(s, pencil = Obj()));
+		for (int i = 0; i < 6; i++)
+		{
+			Assert.False(Stage.IsGameClear() || Stage.IsGameFailed());
+			Shoot();
+			if (lost && i == 2) pencil.gameObject.SetActive(false);
+			Stop();
+		}
+		Assert.Equal(!lost, Stage.IsGameClear());
+		Assert.Equal(lost, Stage.IsGameFailed());
+	}
+
+	/// <summary>Row 34 needs 100 points with stock 3 and has one 40-point area: each eraser stays where it stopped and the next comes at the anchor, so three rests in the area clear; one, then two misses, fail.</summary>
+	[Theory]
+	[InlineData(3, true)]
+	[InlineData(1, false)]
+	public void GetPointAddsThePointsOfTheErasersThatStayOverSeveralShots(int hits, bool addRigidbody)
 	{
 		Challenge_GetPoint area = null;
 		Play(34, s =>
 		{
-			Set(area = new GameObject("Area").AddComponent<Challenge_GetPoint>(), "GET_POINT", point);
+			Set(area = new GameObject("Area").AddComponent<Challenge_GetPoint>(), "GET_POINT", 40);
 			Set(s, "mGetPoint", new[] { area });
 			Set(s, "CLEAR_POINT", 100);
-			Set(s, "HIGHEST_POINT", point);
+			Set(s, "HIGHEST_POINT", 40);
+			Set(s, "PLAYER_STAY", true);
+			Set(s, "PLAYER_STAY_ADD_RIGIDBODY", addRigidbody);
 		});
-		Shoot();
-		GameObject body = new GameObject("Body");
-		body.transform.parent = Eraser.transform;
-		if (clear) area.SendMessage("OnTriggerStay", Col(body.transform, "MyPack"));
-		Stop();
-		Assert.Equal(clear, Stage.IsGameClear());
-		Assert.Equal(!clear, Stage.IsGameFailed());
+		Transform first = Eraser.transform;
+		Body();
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.Equal(Vector3.zero, Eraser.transform.position);
+			Shoot();
+			Eraser.transform.position = new Vector3(0, 0, 3 + i);
+			if (i < hits) StopIn(area, Eraser.GetComponentInChildren<BoxCollider>());
+			else Stop();
+		}
+		Assert.Equal(hits == 3, Stage.IsGameClear());
+		Assert.Equal(hits != 3, Stage.IsGameFailed());
+		Assert.Equal(new Vector3(0, 0, 3), first.position);
+		Assert.Equal(!addRigidbody, first.rigidbody.isKinematic);
 	}
 
 	[Fact]
