@@ -133,12 +133,13 @@ public class Challenge_PlayerManager : SingletonCustom<Challenge_PlayerManager>
 
 	/// <summary>
 	/// フリック：ターンの消しゴムを画面上の角度（度、0が上、時計回り）の向きに弾く
-	/// A tap names this; the eraser must be standing by once play has started, and not paused.
+	/// A tap names this; the eraser must be standing by once play has started, not paused, and the
+	/// game not ended.
 	/// </summary>
 	public void Shot(int _angle)
 	{
 		Challenge_Player eraser = GetMyEraser(-1);
-		if (!mGameStartFlg || !eraser.IsStandby() || StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME)) return;
+		if (!mGameStartFlg || !eraser.IsStandby() || StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME) || SingletonCustom<Challenge_StageManager>.Instance.IsGameEnd()) return;
 		if (!mStockInfinity) mStockNum[mTurnNo]--;
 		SingletonCustom<Challenge_StageManager>.Instance.SetEnemyStopFlg(false);
 		eraser.STATE_SHOT(Quaternion.Euler(0.0f, mCamera.transform.eulerAngles.y + _angle, 0.0f) * Vector3.forward);

@@ -833,6 +833,8 @@ public class Scene_Title : StateBaseClass
 			return;
 		}
 		
+		// チャレンジは1人用で入る
+		Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.SINGLE);
 		SingletonCustom<SceneManager>.Instance.NextScene(SceneManager.SCENE_TYPE.CHALLENGE_SELECT,LoadingManager.FADE_TYPE.OUT,false);
 
 		// サウンド再生

@@ -45,7 +45,6 @@ public class TitleModeSelect : MonoBehaviour
 	/// </summary>
 	public void ClickChallengeButton()
 	{
-		if (!SingletonCustom<SceneManager>.Instance.GetFadeFlg()) Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.SINGLE);
 		mTitle.ClickChallengeButton();
 	}
 

@@ -250,6 +250,17 @@ public class ChallengeTests : StageTestBase
 		Assert.False(StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME));
 	}
 
+	[Fact]
+	public void AFlickAfterTheEndIsRefused()
+	{
+		Play(0);
+		EngineHost.Run(1.1f);
+		Assert.Contains("StateGameClear", TakeOutput());
+		Tap("Challenge_PlayerManager.Shot", 0);
+		Assert.True(Eraser.IsStandby());
+		Assert.DoesNotContain("Shot :", TakeOutput());
+	}
+
 	/// <summary>Three players with one stock each; player 1 drops, and comes back only where the stage puts dropped erasers back.</summary>
 	[Theory]
 	[InlineData(false)]

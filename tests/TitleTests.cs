@@ -58,6 +58,20 @@ public class TitleTests : GameTestBase
 		Assert.False(SingletonCustom<SceneManager>.Instance.GetFadeFlg());
 	}
 
+	/// <summary>After party play, the title's challenge button (the README's example) opens the single challenges: stage 0 loads with its explanation.</summary>
+	[Fact]
+	public void TheChallengeButtonEntersSinglePlayAfterPartyPlay()
+	{
+		Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.PARTY_MODE_COOP);
+		Boot();
+		Tap("ClickChallengeButton");
+		EngineHost.Run(1.2f);
+		Tap("ClickButton", 0);
+		EngineHost.Run(1.5f);
+		Assert.True(Challenge_Data.CheckChallengeType(Challenge_Data.ChallengeType.SINGLE));
+		Assert.Contains("[dialog] " + Challenge_Data.mChallengeData[0].mExplanationJPN.Replace(Environment.NewLine, " "), TakeOutput());
+	}
+
 	[Fact]
 	public void TheSoundButtonFlipsAndSavesBothFlagsAndStopsOrRestartsTheTitleBgm()
 	{
