@@ -4,8 +4,8 @@ using UnityEngine;
 /// プレイヤーの消しゴム
 /// Standby waits for the flick; a shot moves on to the stop check, which decides the stop once the
 /// eraser is still (or after the time limit), holds the decision for a moment and then stays at
-/// rest until the manager gives it the next turn. Touching the goal check drops it; a player who
-/// has finished the stage is clear.
+/// rest until the manager gives it the next turn. Touching the goal check drops it (on a battle
+/// royal stage, into the last free rank); a player who has finished the stage is clear.
 /// </summary>
 public class Challenge_Player : StateBaseClass
 {
@@ -163,6 +163,19 @@ public class Challenge_Player : StateBaseClass
 		{
 			SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.ERASER_DEATH);
 			STATE_DROP();
+
+			// バトルロワイヤル：落ちたプレイヤーは空いている一番下の順位、残り一人になればその人が1位でクリア
+			Challenge_StageManager stage = SingletonCustom<Challenge_StageManager>.Instance;
+			if (stage.GetPartyModeStage() != null && stage.GetPartyModeStage().CheckClearType(Challenge_Data.ClearType.BATTLE_ROYAL) && !stage.IsGameClear())
+			{
+				stage.SetPlayerRank(System.Array.LastIndexOf(stage.GetPlayerRank(), -1), mPlayerNo);
+				if (System.Array.LastIndexOf(stage.GetPlayerRank(), -1) > 0) return;
+				for (int i = 0; i < stage.GetPlayerRank().Length; i++)
+				{
+					if (!SingletonCustom<Challenge_PlayerManager>.Instance.IsPlayerDrop(i)) stage.SetPlayerRank(0, i);
+				}
+				stage.SetGameClear(true);
+			}
 		}
 	}
 

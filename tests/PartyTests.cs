@@ -348,6 +348,20 @@ public class PartyTests : StageTestBase
 		Assert.False(Players.GetMyEraser(1).IsClear());
 	}
 
+	/// <summary>Player 0 knocks player 2 off, player 1 misses, player 0 knocks player 1 off.</summary>
+	[Fact]
+	public void BattleRoyalRanksEachDroppedPlayerInTheLastFreePlaceAndClearsWithOneLeftFirst()
+	{
+		Shots(1, s => s.clearType = Challenge_Data.ClearType.BATTLE_ROYAL);
+		Turn(Vector3.zero, false, () => Drop(Players.GetMyEraser(2)));
+		Turn(Vector3.zero);
+		Assert.Equal(new[] { -1, -1, 2 }, Stage.GetPlayerRank());
+		Assert.False(Stage.IsGameClear());
+		Turn(Vector3.zero, false, () => Drop(Players.GetMyEraser(1)));
+		Assert.True(Stage.IsGameClear());
+		Assert.Equal(new[] { 0, 1, 2 }, Stage.GetPlayerRank());
+	}
+
 	[Fact]
 	public void CrisisBattleRoyalDropsOneEdgeTileEachTimeThePlayersHaveStopped()
 	{
