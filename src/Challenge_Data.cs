@@ -102,8 +102,8 @@ public class Challenge_Data : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Read by the clear-count and all-clear helpers. The prefs keys themselves do not include the
-	/// type, though.
+	/// Read by the clear-count and all-clear helpers. A party type's clear keys include the type;
+	/// the single ones do not.
 	/// </summary>
 	static private ChallengeType    challengeType        = ChallengeType.SINGLE;
 
@@ -2727,20 +2727,20 @@ public class Challenge_Data : MonoBehaviour {
 	// クリアデータ
 	public static bool GetChallengeClearData(ChallengeType _type, int _no)
 	{
-		// The key is the prefix plus the stage slot, e.g. slot 12 reads
-		// "PREF_CHALLENGE_CLEAR_DATA12". The _type argument is not part of the key, and a slot
-		// that was never written counts as not cleared.
-		return PlayerPrefs.GetInt(PREF_CHALLENGE_CLEAR_DATA + _no, 0) == 1;
+		// The key is the prefix plus the stage slot (area * CHALLENGE_ONESET_NUM + stage), e.g.
+		// single slot 12 reads "PREF_CHALLENGE_CLEAR_DATA12"; a party type puts itself before the
+		// slot, e.g. "PREF_CHALLENGE_CLEAR_DATAPARTY_MODE_COOP_9". A slot that was never written
+		// counts as not cleared.
+		return PlayerPrefs.GetInt(PREF_CHALLENGE_CLEAR_DATA + (_type == ChallengeType.SINGLE ? "" : _type + "_") + _no, 0) == 1;
 	}
 
 	public static int GetChallengeClearNum(ChallengeType _type = ChallengeType.SINGLE)
 	{
 		int clearNum = 0;
 		// Counts slots 0 to 269 (6 * 45). Slots outside that range are not counted even if the
-		// stage table is longer. The _type parameter is not used; the current challengeType is
-		// passed on, and the read ignores it.
+		// stage table is longer. Only the clears of _type count.
 		for(int i = 0; i < CHALLENGE_ONESET_NUM * CHALLENGE_SET_NUM; i++){
-			if(GetChallengeClearData(GetChallengeTye(), i)){
+			if(GetChallengeClearData(_type, i)){
 				clearNum++;
 			}
 		}
@@ -2751,7 +2751,7 @@ public class Challenge_Data : MonoBehaviour {
 	{
 		// Passing false writes 0, which clears a slot that was cleared before. Save flushes to
 		// disk on every call.
-		PlayerPrefs.SetInt(PREF_CHALLENGE_CLEAR_DATA + _no, _clear ? 1 : 0);
+		PlayerPrefs.SetInt(PREF_CHALLENGE_CLEAR_DATA + (_type == ChallengeType.SINGLE ? "" : _type + "_") + _no, _clear ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 

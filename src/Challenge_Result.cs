@@ -177,8 +177,9 @@ public class Challenge_Result : MonoBehaviour {
         }
 
         // Saved before the all-clear check below, so clearing the final stage of a set unlocks
-        // that set's eraser in this same call.
-        Challenge_Data.SetChallengeClearData(Challenge_Data.GetChallengeTye(), Challenge_Data.GetSelectChallengeNo(), true);
+        // that set's eraser in this same call. A party stage's slot counts its area as a single
+        // stage's does.
+        Challenge_Data.SetChallengeClearData(Challenge_Data.GetChallengeTye(), (Challenge_Data.CheckChallengeType(Challenge_Data.ChallengeType.SINGLE) ? 0 : Challenge_Data.GetSelectChallengeAreaNo() * Challenge_Data.CHALLENGE_ONESET_NUM) + Challenge_Data.GetSelectChallengeNo(), true);
 
 		if(Challenge_Data.CheckChallengeType(Challenge_Data.ChallengeType.SINGLE) == true)
 		{

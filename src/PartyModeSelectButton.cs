@@ -25,13 +25,13 @@ public class PartyModeSelectButton : MonoBehaviour
 	#region Method
 
 	/// <summary>
-	/// ボタンデータをセット
+	/// ボタンデータをセット（クリアはそのタイプのエリアのステージのもの）
 	/// </summary>
-	public void SetButtonData(Challenge_Data.ChallengeType _type, PartyMode_Stage _stage)
+	public void SetButtonData(Challenge_Data.ChallengeType _type, int _areaNo, PartyMode_Stage _stage)
 	{
 		mStageNo = _stage.stageNo;
 		thumbnail.material.mainTexture = _stage.GetThumbnail();
-		clearMark.SetActive(Challenge_Data.GetChallengeClearData(_type, mStageNo));
+		clearMark.SetActive(Challenge_Data.GetChallengeClearData(_type, _areaNo * Challenge_Data.CHALLENGE_ONESET_NUM + mStageNo));
 	}
 
 	/// <summary>

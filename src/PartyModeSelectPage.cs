@@ -24,7 +24,7 @@ public class PartyModeSelectPage : MonoBehaviour
 		for( int i = 0; i < buttonList.Length; ++i )
 		{
 
-			buttonList[i].SetButtonData(Challenge_Data.GetChallengeTye(), SingletonCustom<Challenge_StageList>.Instance.GetMultiStagePref(Challenge_Data.GetChallengeTye(), _areaNo, i));
+			buttonList[i].SetButtonData(Challenge_Data.GetChallengeTye(), _areaNo, SingletonCustom<Challenge_StageList>.Instance.GetMultiStagePref(Challenge_Data.GetChallengeTye(), _areaNo, i));
 		}
 	}
 
@@ -34,7 +34,7 @@ public class PartyModeSelectPage : MonoBehaviour
 		for (int i = 0; i < buttonList.Length; ++i)
 		{
 			//ボタンデータを書きかえる
-			buttonList[i].SetButtonData(Challenge_Data.GetChallengeTye(), SingletonCustom<Challenge_StageList>.Instance.GetMultiStagePref(Challenge_Data.GetChallengeTye(), _areaNo, i));
+			buttonList[i].SetButtonData(Challenge_Data.GetChallengeTye(), _areaNo, SingletonCustom<Challenge_StageList>.Instance.GetMultiStagePref(Challenge_Data.GetChallengeTye(), _areaNo, i));
 		}
 	}
 

@@ -33,7 +33,7 @@ public class PartyTests : StageTestBase
 			(Resources.Load("PartyModeStage/Coop/Area01/Stage" + (6 + i)) as GameObject).GetComponent<PartyMode_Stage>().stageNo = i;
 		}
 		Set(PagePrefab, "buttonList", buttons);
-		Challenge_Data.SetChallengeClearData(COOP, 4, true);
+		Challenge_Data.SetChallengeClearData(COOP, Challenge_Data.CHALLENGE_ONESET_NUM + 4, true);
 		Boot();
 		Tap("ClickMultiButton");
 		Tap("TitleModeSelect.ClickPartyModeButton");
@@ -58,6 +58,21 @@ public class PartyTests : StageTestBase
 		Assert.Equal(new[] { 1, 3 }, new[] { Challenge_Data.GetSelectChallengeAreaNo(), Challenge_Data.GetSelectChallengeNo() });
 		Assert.Contains("[scene] Challenge", TakeOutput());
 		Assert.StartsWith("PartyModeStage/Coop/Area01/Stage9", Stage.GetPartyModeStage().name);
+	}
+
+	/// <summary>Co-op stage 4 of area 2 (slot 9) cleared: no single stage, no versus stage and no other co-op stage counts as cleared.</summary>
+	[Fact]
+	public void APartyClearIsKeptUnderItsTypeAndThatStageAlone()
+	{
+		Challenge_Data.SetChallengeType(COOP);
+		Challenge_Data.SetSelectChallengeAreaNo(1);
+		Enter<PartyMode_Stage>(3, null);
+		EngineHost.Run(1.1f);
+		Stage.SetGameClear(true);
+		EngineHost.Run(1.2f);
+		Assert.Contains("StateGameClear", TakeOutput());
+		Assert.True(Challenge_Data.GetChallengeClearData(COOP, 9));
+		Assert.DoesNotContain(true, new[] { Challenge_Data.GetChallengeClearData(COOP, 3), Challenge_Data.GetChallengeClearData(BATTLE, 9), Challenge_Data.GetChallengeClearData(Challenge_Data.ChallengeType.SINGLE, 3), Challenge_Data.GetChallengeClearData(Challenge_Data.ChallengeType.SINGLE, 9) });
 	}
 
 	#endregion
