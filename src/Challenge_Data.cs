@@ -2738,9 +2738,10 @@ public class Challenge_Data : MonoBehaviour {
 	{
 		int clearNum = 0;
 		// Counts slots 0 to 269 (6 * 45). Slots outside that range are not counted even if the
-		// stage table is longer. Only the clears of _type count.
+		// stage table is longer. The _type parameter is not used; the current challengeType is
+		// passed on.
 		for(int i = 0; i < CHALLENGE_ONESET_NUM * CHALLENGE_SET_NUM; i++){
-			if(GetChallengeClearData(_type, i)){
+			if(GetChallengeClearData(GetChallengeTye(), i)){
 				clearNum++;
 			}
 		}
