@@ -97,7 +97,7 @@ public class GoEraserAttackEraser : MonoBehaviour {
 							}
 							else
 							{
-								attackTargetPos = mBattleEraserList[nowEraserNo].transform.position;
+								attackTargetPos = SingletonCustom<GoEraserPlayerManager>.Instance.GetEraser(0).transform.position;
 							}
 						} 
 						else 

@@ -234,9 +234,9 @@ public class GoEraserStageManager : MonoBehaviour
         // added after slot 3.
         if (_eraserPos.z > mStageObject[2].GetEndAnchor().position.z)
         {
-            // Stops when the last prefab is already placed; the window then no longer shifts and
-            // the course ends.
-            if (mCreateStageNo >= STAGE_PREFAB_NUM - 1) { return; }
+            // Stops when the last prefab (in debug mode, the last debug prefab) is already placed;
+            // the window then no longer shifts and the course ends.
+            if (mCreateStageNo >= STAGE_PREFAB_NUM - 1 || (isDebug && debugStagePrefab.Length <= mCreateStageNo + 1)) { return; }
             if (mStageObject[0] != null)
             {
                 Destroy(mStageObject[0].gameObject);

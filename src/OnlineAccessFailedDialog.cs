@@ -52,6 +52,7 @@ public class OnlineAccessFailedDialog : MonoBehaviour
 	public void ClickHide ()
 	{
 		//!< ポーズを戻す
+		this.CancelInvoke("ShowInvoke");
 		Time.timeScale = 1;
 		
 		AudioManager.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK01);

@@ -99,10 +99,11 @@ public class Scene_PartyModeSelect : MonoBehaviour
 				selectPageList[i].transform.parent = scrollManager.GetScrollObj();
 			}
 			// Slots that would show an area below 0 or at or beyond areaNum, including the Coming
-			// Soon page, are hidden.
+			// Soon page, are hidden; the others are placed around the current page.
 			selectPageList[i].gameObject.SetActive(IsActivePage(i));
 			if (IsActivePage(i))
 			{
+				selectPageList[i].transform.SetLocalPositionX((nowPageNo + (i - 1)) * PAGE_WIDTH);
 				selectPageList[i].SetPageData(GetAreaNo(i), ClickButton);
 			}
 		}
@@ -131,6 +132,10 @@ public class Scene_PartyModeSelect : MonoBehaviour
 
 		//エリアNoのテキスト表示
 		areaNoText.text = "エリア" + StringWidthConverter.ConvertToFullWidth((nowPageNo + 1).ToString());
+		if (nowPageNo == areaNum)
+		{
+			areaNoText.text = string.Empty;
+		}
 
 		//このシーンを通過している場合は、BGMが再生されていないので再生
 		if (SingletonCustom<SceneManager>.Instance.CheckPastScene(SceneManager.SCENE_TYPE.CHALLENGE))

@@ -54,6 +54,23 @@ public class OnlineTests : GameTestBase
 		Assert.Equal(toTitle, output.Contains("[scene] Title"));
 	}
 
+	/// <summary>Closed before the open tween ends, the disconnect dialog no longer stops time, so it hides and goes to the title.</summary>
+	[Fact]
+	public void AFailureDialogClosedWhileOpeningLeavesTimeRunning()
+	{
+		Boot();
+		Tap("ClickOnlineButton");
+		EngineHost.Run(1.1f);
+		OnlineAccessFailedDialog dialog = EngineHost.CreateBlank(typeof(OnlineAccessFailedDialog), "Failed").GetComponent<OnlineAccessFailedDialog>();
+		Set(dialog, "sceneOnline", EngineHost.SceneRoot.GetComponent<Scene_Online>());
+		dialog.Show(OnlineAccessFailedDialog.FAILED_TYPE.DISCONNECT);
+		EngineHost.Run(0.1f);
+		Tap("OnlineAccessFailedDialog.ClickHide");
+		EngineHost.Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Get<GameObject>(dialog, "dialog").activeSelf);
+	}
+
 	[Fact]
 	public void TheEditCheckShowsAWeekFromTheServersTimeAndAfterTheEntryEditingWaitsForThatDay()
 	{

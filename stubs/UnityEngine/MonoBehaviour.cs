@@ -46,5 +46,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
+		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
 	}
 }
