@@ -193,6 +193,7 @@ public class Challenge_Enemy : StateBaseClass {
     }
 
     void StateChangeTurnInit() {
+		mChangeTurnFlg = true;
         Debug.Log("My ChangeTurn");
     }
 

@@ -480,5 +480,19 @@ public class ChallengeTests : StageTestBase
 		Assert.True(Stage.IsGameClear());
 	}
 
+	[Fact]
+	public void AnEnemyPutIntoTheTurnChangeReportsItUntilItStandsByAgain()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_Enemy enemy = EngineHost.CreateBlank(typeof(Challenge_Enemy), "Enemy").GetComponent<Challenge_Enemy>();
+		EngineHost.Step(FRAME);
+		enemy.STATE_CHANGE_TURN();
+		EngineHost.Step(FRAME);
+		Assert.True(enemy.IsChangeTurn());
+		enemy.STATE_STANDBY();
+		EngineHost.Step(FRAME);
+		Assert.False(enemy.IsChangeTurn());
+	}
+
 	#endregion
 }
