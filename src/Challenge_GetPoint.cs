@@ -52,6 +52,7 @@ public class Challenge_GetPoint : MonoBehaviour {
         // プレイヤーが入った場合
         if (_col.tag == Challenge_Data.TAG_PLAYER &&
             _col.transform.parent.rigidbody &&
+            _col.transform.parent.GetComponent<Challenge_Player>() &&
             CheckHitObj( _col.gameObject ))
         {
             // スコアを加算する
@@ -78,6 +79,7 @@ public class Challenge_GetPoint : MonoBehaviour {
         // プレイヤーが入った場合
         if (other.tag == Challenge_Data.TAG_PLAYER &&
             other.transform.parent.rigidbody &&
+            other.transform.parent.GetComponent<Challenge_Player>() &&
             CheckHitObj( other.gameObject ))
         {
             // スコアを加算する

@@ -170,6 +170,24 @@ public class ChallengeTests : StageTestBase
 		Assert.Equal(!addRigidbody, first.rigidbody.isKinematic);
 	}
 
+	/// <summary>With same-object blocking off, each entry of a stayed eraser (no Challenge_Player left on it) counts once, as one of the live eraser does; so does each stay.</summary>
+	[Fact]
+	public void GetPointCountsEachEntryOnceWithoutSameObjectBlocking()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_GetPoint area = Rule<Challenge_GetPoint>(a => { Set(a, "GET_POINT", 10); Set(a, "STOP_FLG", false); Set(a, "IS_INVALID_SAME_OBJ", false); });
+		GameObject stayed = new GameObject("Stayed");
+		stayed.AddComponent<Rigidbody>();
+		Collider part = Part(stayed.transform, Challenge_Data.TAG_PLAYER);
+		area.SendMessage("OnTriggerEnter", part);
+		Assert.Equal(10, area.GetPoint());
+		area.SendMessage("OnTriggerEnter", Body());
+		Assert.Equal(20, area.GetPoint());
+		Challenge_GetPoint stay = Rule<Challenge_GetPoint>(a => { Set(a, "GET_POINT", 10); Set(a, "IS_INVALID_SAME_OBJ", false); });
+		stay.SendMessage("OnTriggerStay", part);
+		Assert.Equal(10, stay.GetPoint());
+	}
+
 	[Fact]
 	public void GatherClearsWhenTheTargetHasLainInTheBasketHalfASecond()
 	{
