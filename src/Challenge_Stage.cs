@@ -473,7 +473,7 @@ public class Challenge_Stage : StateBaseClass
 		mClearTime += Time.deltaTime;
 
 		//5秒以下ならカウント開始
-		if( CLEAR_TIME - mClearTime <= 5.0f ) SingletonCustom<Challenge_StageManager>.Instance.GetCountDown().SetNumber( ( (int)( CLEAR_TIME - mClearTime ) + 1 ).ToString() );
+		if( CLEAR_TIME - mClearTime <= 5.0f ) SingletonCustom<Challenge_StageManager>.Instance.GetCountDown().SetNumber( Mathf.Max( (int)( CLEAR_TIME - mClearTime ) + 1, 0 ).ToString() );
 
 		// 自分の消しゴムが停止状態、停止準備状態、又は即時クリア設定のとき、落下NGで落下しておらず、座標をリセットしない設定で落下していないなら判定
 		if( ( SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser().IsStop() || SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser().IsStandby() || IS_IMMED_CLEAR ) &&
