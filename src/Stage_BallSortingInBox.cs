@@ -39,8 +39,9 @@ public class Stage_BallSortingInBox : MonoBehaviour
     if (_col.tag == Challenge_Data.TAG_PLAYER)
     {
       Debug.Log("プレイヤーが入った");
-      // Does not return, so a player entry is also checked, and counted, as a ball below.
+      // The player is no ball: it fails the attempt and is not counted.
       SingletonCustom<Challenge_StageManager>.Instance.SetGameOnceFailed(true);
+      return;
     }
 
     // 標的オブジェクトと同じものか
