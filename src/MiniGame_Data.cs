@@ -232,10 +232,15 @@ public class MiniGame_Data : MonoBehaviour
 	};
 
 	/// <summary>
-	/// Indexes the table directly, so _no must lie in 0..13.
+	/// -1 reads the piece of the selected mini game, as MiniGame_MiniGameManager.GetPlayerUserNo
+	/// does; otherwise the table is indexed directly, so _no must lie in 0..13.
 	/// </summary>
 	public static PuckStatus GetPuckStatusMiniGame( int _no = -1 )
 	{
+		if( _no == -1 )
+		{
+			_no = mMiniGameData[Scene_MiniGame.GetSelectMiniGameNo()].mUseEraserNo;
+		}
 		return mPuckStatusMiniGame[_no];
 	}
 }
