@@ -121,23 +121,10 @@ public class Challenge_LimitationArea : MonoBehaviour
 					}
 				}
 			}
-		}
-		else
-		{
-			// Each non-main area clears its own kind of flag on mMain every frame, and trigger
-			// contact sets it again, so the flag stays true only during contact.
-			if (CLEAR_AREA)
-			{
-				mMain.mClearFlg = false;
-			}
-			else if (MISS_AREA)
-			{
-				mMain.mMissFlg = false;
-			}
-			else
-			{
-				mMain.mFailedFlg = false;
-			}
+
+			// The main area clears the flags once it has read them, and contact with any area sets
+			// them again, so a flag stays true only during contact.
+			mClearFlg = mMissFlg = mFailedFlg = false;
 		}
 	}
 	

@@ -42,6 +42,25 @@ public class RulesAreaTests : StageTestBase
 		Assert.Equal(miss, Stage.IsGameFailed());
 	}
 
+	/// <summary>A clear area made before the main one reports to it; the main one, a clear area too, does not clear after the eraser has only passed through it.</summary>
+	[Fact]
+	public void LimitationAreaClearsOnAStopInAClearAreaWhateverOrderTheAreasRunIn()
+	{
+		Play(1);
+		Challenge_LimitationArea clear = Rule<Challenge_LimitationArea>(a => a.CLEAR_AREA = true);
+		Challenge_LimitationArea main = Rule<Challenge_LimitationArea>(a => { a.MAIN_PROCESSING = a.CLEAR_AREA = true; a.mMain = a; Set(a, "PLURAL_NUIM", 1); });
+		clear.mMain = main;
+		Collider body = Body();
+		Shoot();
+		main.SendMessage("OnTriggerStay", body);
+		EngineHost.Step(FRAME);
+		Stop();
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		StopIn(clear, body);
+		Assert.True(Stage.IsGameClear());
+	}
+
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
