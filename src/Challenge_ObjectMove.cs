@@ -76,10 +76,6 @@ public class Challenge_ObjectMove : MonoBehaviour
 		if (other.transform.parent.tag == Challenge_Data.TAG_TARGET
             && !CheckSameObj(other.transform.parent.gameObject))
 		{
-			// Targets are added to main's list whatever their rotation, so the count includes
-			// targets that fail the angle checks.
-			main.inObject.Add(other.transform.parent.gameObject);
-			
 			if (CLEAR_AREA)
 			{
 				if (CHECK_ROT_X)
@@ -121,6 +117,10 @@ public class Challenge_ObjectMove : MonoBehaviour
 			{
 				main.failedFlg = true;
 			}
+			
+			// Added to main's list only past the angle checks, so a clear area counts only targets
+			// turned as it sets.
+			main.inObject.Add(other.transform.parent.gameObject);
 		}
 	}
 	

@@ -78,6 +78,30 @@ public class RulesAreaTests : StageTestBase
 		Assert.Equal(miss, Stage.IsGameFailed());
 	}
 
+	/// <summary>The clear area wants its target turned 90 ±10 degrees about Y: a target inside turned otherwise does not count until it turns.</summary>
+	[Fact]
+	public void ObjectMoveCountsOnlyATargetTurnedAsTheClearAreaSets()
+	{
+		Play(1);
+		Challenge_ObjectMove main = Rule<Challenge_ObjectMove>(a =>
+		{
+			a.MAIN_PROCESSING = a.CLEAR_AREA = a.CHECK_ROT_Y = true;
+			a.CHECK_ROT_STANDARD = new Vector3(0, 90, 0);
+			a.CHECK_ROT_RANGE = new Vector3(10, 10, 10);
+			a.main = a;
+			Set(a, "PLURAL_NUIM", 1);
+		});
+		Challenge_Object box = Obj();
+		Collider part = Part(box);
+		main.SendMessage("OnTriggerStay", part);
+		EngineHost.Step(FRAME);
+		Assert.False(Stage.IsGameClear());
+		box.transform.eulerAngles = new Vector3(0, 95, 0);
+		main.SendMessage("OnTriggerStay", part);
+		EngineHost.Step(FRAME);
+		Assert.True(Stage.IsGameClear());
+	}
+
 	[Fact]
 	public void ObjGatherClearsOnceEveryGathererHoldsATarget()
 	{
