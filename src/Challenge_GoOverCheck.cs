@@ -220,6 +220,13 @@ public class Challenge_GoOverCheck : MonoBehaviour {
         }
     }
 
+    private void OnTriggerExit( Collider other )
+    {
+        // Leaving the spot restarts the still timer, as OnCollisionExit does.
+        mClearFlg = false;
+        mClearTime = 0.0f;
+    }
+
     private void OnCollisionEnter( Collision other )
     {
         // 距離が有効でないかつ、止まっていなければ

@@ -167,6 +167,27 @@ public class RulesAreaTests : StageTestBase
 		Assert.True(Stage.IsGameClear());
 	}
 
+	/// <summary>With the stop check and a clear time of a second, the eraser must rest in the spot for it: flicked out after half a second to stop elsewhere, it does not clear.</summary>
+	[Fact]
+	public void GoOverCheckWithAClearTimeClearsOnlyAfterTheEraserHasRestedInTheSpotForIt()
+	{
+		Play(1);
+		Challenge_GoOverCheck spot = Rule<Challenge_GoOverCheck>(g => { g.STOP_FLG = true; Set(g, "CLEAR_TIME", 1.0f); });
+		Collider body = Body();
+		Shoot();
+		StopIn(spot, body);
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		spot.SendMessage("OnTriggerExit", body);
+		Stop();
+		EngineHost.Run(1.0f);
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		StopIn(spot, body);
+		EngineHost.Run(1.0f);
+		Assert.True(Stage.IsGameClear());
+	}
+
 	/// <summary>A hit counts once and colours the sprites; the next stock restores each sprite's own colour; with contact NG a hit fails.</summary>
 	[Fact]
 	public void HitCheckCountsAHitColoursTheSpritesUntilTheNextStockAndFailsOnContactNG()
