@@ -64,11 +64,11 @@ public class Challenge_ObjMoveRigid : MonoBehaviour
 	private void Start()
 	{
 		obj = GetComponent<Challenge_Object>();
+		// The centre of mass is zero unless an anchor sets it.
+		rigidbody.centerOfMass = Vector2.zero;
 		if (centerOfMassAnchor != null && obj != null) obj.rigidbody.centerOfMass = centerOfMassAnchor.localPosition;
 
 		moveStartPos = transform.position;
-		// Runs after the anchor assignment above and resets the centre of mass to zero.
-		rigidbody.centerOfMass = Vector2.zero;
 
 		// 移動地点を保存
 		moveTargetNo = 0;
@@ -146,9 +146,8 @@ public class Challenge_ObjMoveRigid : MonoBehaviour
 				}
 			}
 
-			// With both look-direction and gentle movement off, moveTargetPos is not refreshed
-			// here, so the old target position is still used.
-			if (IS_LOOK_MOVE_DIR)
+			// With gentle movement off, moveTargetPos is refreshed below instead.
+			if (IS_LOOK_MOVE_DIR || GENTLE_MOVE)
 			{
 				// 移動地点を保存
 				moveTargetPos = moveTarget[moveTargetNo].position;

@@ -209,4 +209,31 @@ public class RulesNgTests : StageTestBase
 		Assert.Equal(!knocked, Stage.IsGameFailed());
 		Assert.Equal(knocked ? Vector3.forward : Vector3.zero, car.rigidbody.velocity);
 	}
+
+	/// <summary>The centre of mass sits at its anchor; without the look along the route, the mover heads straight for each next point.</summary>
+	[Fact]
+	public void ObjMoveRigidKeepsItsCentreOfMassAndHeadsStraightForTheNextPoint()
+	{
+		Play(1);
+		Transform[] points = { new GameObject("P0").transform, new GameObject("P1").transform };
+		points[0].position = new Vector3(0, 0, 2);
+		points[1].position = new Vector3(2, 0, 2);
+		Challenge_Object car = Obj();
+		car.gameObject.SetActive(false);
+		Transform centre = new GameObject("Centre").transform;
+		centre.parent = car.transform;
+		centre.localPosition = Vector3.down;
+		Challenge_ObjMoveRigid mover = car.gameObject.AddComponent<Challenge_ObjMoveRigid>();
+		Set(mover, "moveTarget", points);
+		Set(mover, "centerOfMassAnchor", centre);
+		Set(mover, "IS_LOOK_MOVE_DIR", false);
+		car.gameObject.SetActive(true);
+		EngineHost.Step(FRAME);
+		Assert.Equal(Vector3.down, car.rigidbody.centerOfMass);
+		Assert.Equal(Vector3.forward, car.rigidbody.velocity);
+		car.transform.position = points[0].position;
+		EngineHost.Step(FRAME);
+		EngineHost.Step(FRAME);
+		Assert.Equal(Vector3.right, car.rigidbody.velocity);
+	}
 }
