@@ -73,7 +73,9 @@ public class Challenge_PlayerNG : MonoBehaviour {
 		}
 	}
 	void OnCollisionStay(Collision _col) {
-		// This stay check has no turn filter, so any stopped player eraser counts.
+		if(IS_NOW_TURN_PLAYER &&  SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser() != SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(_col.gameObject)){
+			return;
+		}
 		if(STOP_CHECK_FLG && _col.transform.tag == Challenge_Data.TAG_PLAYER && _col.transform.GetComponent<Challenge_Player>() != null) {
 			if(_col.transform.GetComponent<Challenge_Player>().IsStop()) {
 				Debug.Log("失敗");

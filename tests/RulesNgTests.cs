@@ -18,11 +18,21 @@ public class RulesNgTests : StageTestBase
 
 	#region Helpers
 
-	/// <summary>A collision with the eraser, which the physics engine reports on the eraser's body.</summary>
-	static Collision Hit()
+	/// <summary>A collision with the eraser (the turn's, or player no's), which the physics engine reports on the eraser's body.</summary>
+	static Collision Hit(int no = -1)
 	{
-		Eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
-		return new Collision(Eraser.gameObject.AddComponent<BoxCollider>());
+		Challenge_Player eraser = Players.GetMyEraser(no);
+		eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
+		return new Collision(eraser.gameObject.AddComponent<BoxCollider>());
+	}
+
+	/// <summary>Party stage 0 with two players; player 0 stands by, player 1 rests at its anchor.</summary>
+	static void PlayTwo()
+	{
+		Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.PARTY_MODE_BATTLE);
+		Enter<PartyMode_Stage>(0, s => s.playerNum = 2);
+		EngineHost.Run(1.1f);
+		Assert.True(Players.GetMyEraser(1).IsStop());
 	}
 
 	#endregion
@@ -74,6 +84,19 @@ public class RulesNgTests : StageTestBase
 		ng.SendMessage("OnCollisionEnter", hit);
 		Assert.Equal(!stopCheck, Stage.IsGameOnceFaile());
 		StopIn(ng, hit, "OnCollisionStay");
+		Assert.True(Stage.IsGameOnceFaile());
+	}
+
+	/// <summary>With the stop check and the turn's player only, the other player's eraser resting against it does not fail.</summary>
+	[Fact]
+	public void PlayerNGWithTheStopCheckIgnoresTheOtherPlayersEraserRestingAgainstIt()
+	{
+		PlayTwo();
+		Challenge_PlayerNG ng = Rule<Challenge_PlayerNG>(n => n.STOP_CHECK_FLG = true);
+		StopIn(ng, Hit(1), "OnCollisionStay");
+		Assert.False(Stage.IsGameOnceFaile());
+		Shoot();
+		StopIn(ng, Hit(), "OnCollisionStay");
 		Assert.True(Stage.IsGameOnceFaile());
 	}
 
