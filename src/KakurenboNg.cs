@@ -41,8 +41,9 @@ public class KakurenboNg : MonoBehaviour
             bFound = true;
         }
 
-        // Reported every frame while both hold, not once.
-        if (bFound && !bStop)
+        // Reported every frame while both hold, not once; an eraser standing by for its flick is
+        // not moving.
+        if (bFound && bStop && !SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(-1).IsStandby())
         {
             Debug.Log("失敗");
             SingletonCustom<Challenge_StageManager>.Instance.SetGameOnceFailed(true);
@@ -103,6 +104,13 @@ public class KakurenboNg : MonoBehaviour
         if (bStop) return;
 
         bFound = true;
+
+        if (IS_NOW_TURN_PLAYER)
+        {
+            // With IS_NOW_TURN_PLAYER, contact from anyone but the current player is ignored.
+            if (SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(-1) != SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(_col.gameObject)) return;
+        }
+
         if (STOP_CHECK_FLG)
         {
             if (_col.transform.tag == Challenge_Data.TAG_PLAYER &&

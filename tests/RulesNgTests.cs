@@ -144,23 +144,43 @@ public class RulesNgTests : StageTestBase
 		Assert.Equal(!touch, Stage.IsGameClear());
 	}
 
-	/// <summary>Row 217: the watcher looks for two seconds, then turns its back; an eraser coming to rest under its gaze fails.</summary>
+	/// <summary>Row 217: the watcher looks for two seconds, then turns its back; an eraser moving under its gaze fails, one standing by does not.</summary>
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void KakurenboFailsAnEraserThatComesToRestWhileTheWatcherLooks(bool looking)
+	public void KakurenboFailsAnEraserThatMovesWhileTheWatcherLooks(bool looking)
 	{
 		Play(217);
 		Kakurenbo watcher = Rule<Kakurenbo>();
 		Rule<KakurenboNg>();
 		EngineHost.Run(looking ? 0.1f : 2.2f);
 		Assert.Equal(looking, Kakurenbo.bPlayerCheck);
-		Shoot();
 		Assert.False(Stage.IsGameOnceFaile());
+		Shoot();
+		Assert.Equal(looking, Stage.IsGameOnceFaile());
 		Stop();
 		Assert.Equal(looking, Stage.IsGameOnceFaile());
 		Assert.Equal(looking, KakurenboNg.bFoundEnd);
 		Assert.Equal(looking ? 0.0f : 180.0f, watcher.transform.eulerAngles.y, 3);
+	}
+
+	/// <summary>With the stop check and the turn's player only, while the watcher looks at the turn's eraser at rest, the other player's eraser resting against it does not fail.</summary>
+	[Fact]
+	public void KakurenboNgWithTheStopCheckIgnoresTheOtherPlayersEraserRestingAgainstIt()
+	{
+		PlayTwo();
+		KakurenboNg ng = Rule<KakurenboNg>(n => n.STOP_CHECK_FLG = true);
+		Shoot();
+		Eraser.rigidbody.velocity = Vector3.zero;
+		Eraser.rigidbody.angularVelocity = Vector3.zero;
+		EngineHost.Run(0.1f);
+		Assert.True(Eraser.IsStop());
+		Kakurenbo.bPlayerCheck = true;
+		EngineHost.Step(FRAME);
+		ng.SendMessage("OnCollisionStay", Hit(1));
+		Assert.False(Stage.IsGameOnceFaile());
+		ng.SendMessage("OnCollisionStay", Hit());
+		Assert.True(Stage.IsGameOnceFaile());
 	}
 
 	/// <summary>Row 186: the player's jet crashes into a target and fails a second later, unless the enemy fighter was shot down first.</summary>
