@@ -86,6 +86,8 @@ public class Kakurenbo : MonoBehaviour
 
         fFeintAngle = 0;
         nFeintCnt = 0;
+
+        startDelay = START_DELAY;
     }
 
     // Update is called once per frame
@@ -103,7 +105,7 @@ public class Kakurenbo : MonoBehaviour
 
         if (StateBaseClass.CheckPauseFlg(StateBaseClass.PAUSE_LEVEL.GAME)) return;
 
-        // startDelay is never assigned from START_DELAY, so it stays 0 and this wait is skipped.
+        // Waits START_DELAY seconds after the start before turning.
         if (startDelay > 0)
         {
             startDelay -= Time.deltaTime;
