@@ -42,6 +42,25 @@ public class RulesAreaTests : StageTestBase
 		Assert.Equal(miss, Stage.IsGameFailed());
 	}
 
+	/// <summary>A clear area made before the main one reports to it; the main one, a clear area too, does not clear after the eraser has only passed through it.</summary>
+	[Fact]
+	public void LimitationAreaClearsOnAStopInAClearAreaWhateverOrderTheAreasRunIn()
+	{
+		Play(1);
+		Challenge_LimitationArea clear = Rule<Challenge_LimitationArea>(a => a.CLEAR_AREA = true);
+		Challenge_LimitationArea main = Rule<Challenge_LimitationArea>(a => { a.MAIN_PROCESSING = a.CLEAR_AREA = true; a.mMain = a; Set(a, "PLURAL_NUIM", 1); });
+		clear.mMain = main;
+		Collider body = Body();
+		Shoot();
+		main.SendMessage("OnTriggerStay", body);
+		EngineHost.Step(FRAME);
+		Stop();
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		StopIn(clear, body);
+		Assert.True(Stage.IsGameClear());
+	}
+
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -57,6 +76,30 @@ public class RulesAreaTests : StageTestBase
 		EngineHost.Step(FRAME);
 		Assert.Equal(!miss, Stage.IsGameClear());
 		Assert.Equal(miss, Stage.IsGameFailed());
+	}
+
+	/// <summary>The clear area wants its target turned 90 ±10 degrees about Y: a target inside turned otherwise does not count until it turns.</summary>
+	[Fact]
+	public void ObjectMoveCountsOnlyATargetTurnedAsTheClearAreaSets()
+	{
+		Play(1);
+		Challenge_ObjectMove main = Rule<Challenge_ObjectMove>(a =>
+		{
+			a.MAIN_PROCESSING = a.CLEAR_AREA = a.CHECK_ROT_Y = true;
+			a.CHECK_ROT_STANDARD = new Vector3(0, 90, 0);
+			a.CHECK_ROT_RANGE = new Vector3(10, 10, 10);
+			a.main = a;
+			Set(a, "PLURAL_NUIM", 1);
+		});
+		Challenge_Object box = Obj();
+		Collider part = Part(box);
+		main.SendMessage("OnTriggerStay", part);
+		EngineHost.Step(FRAME);
+		Assert.False(Stage.IsGameClear());
+		box.transform.eulerAngles = new Vector3(0, 95, 0);
+		main.SendMessage("OnTriggerStay", part);
+		EngineHost.Step(FRAME);
+		Assert.True(Stage.IsGameClear());
 	}
 
 	[Fact]
@@ -121,6 +164,27 @@ public class RulesAreaTests : StageTestBase
 		if (!pass) return;
 		Shoot();
 		gate.SendMessage("OnTriggerEnter", body);
+		Assert.True(Stage.IsGameClear());
+	}
+
+	/// <summary>With the stop check and a clear time of a second, the eraser must rest in the spot for it: flicked out after half a second to stop elsewhere, it does not clear.</summary>
+	[Fact]
+	public void GoOverCheckWithAClearTimeClearsOnlyAfterTheEraserHasRestedInTheSpotForIt()
+	{
+		Play(1);
+		Challenge_GoOverCheck spot = Rule<Challenge_GoOverCheck>(g => { g.STOP_FLG = true; Set(g, "CLEAR_TIME", 1.0f); });
+		Collider body = Body();
+		Shoot();
+		StopIn(spot, body);
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		spot.SendMessage("OnTriggerExit", body);
+		Stop();
+		EngineHost.Run(1.0f);
+		Assert.False(Stage.IsGameClear());
+		Shoot();
+		StopIn(spot, body);
+		EngineHost.Run(1.0f);
 		Assert.True(Stage.IsGameClear());
 	}
 

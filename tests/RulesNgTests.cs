@@ -18,11 +18,21 @@ public class RulesNgTests : StageTestBase
 
 	#region Helpers
 
-	/// <summary>A collision with the eraser, which the physics engine reports on the eraser's body.</summary>
-	static Collision Hit()
+	/// <summary>A collision with the eraser (the turn's, or player no's), which the physics engine reports on the eraser's body.</summary>
+	static Collision Hit(int no = -1)
 	{
-		Eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
-		return new Collision(Eraser.gameObject.AddComponent<BoxCollider>());
+		Challenge_Player eraser = Players.GetMyEraser(no);
+		eraser.gameObject.tag = Challenge_Data.TAG_PLAYER;
+		return new Collision(eraser.gameObject.AddComponent<BoxCollider>());
+	}
+
+	/// <summary>Party stage 0 with two players; player 0 stands by, player 1 rests at its anchor.</summary>
+	static void PlayTwo()
+	{
+		Challenge_Data.SetChallengeType(Challenge_Data.ChallengeType.PARTY_MODE_BATTLE);
+		Enter<PartyMode_Stage>(0, s => s.playerNum = 2);
+		EngineHost.Run(1.1f);
+		Assert.True(Players.GetMyEraser(1).IsStop());
 	}
 
 	#endregion
@@ -77,6 +87,19 @@ public class RulesNgTests : StageTestBase
 		Assert.True(Stage.IsGameOnceFaile());
 	}
 
+	/// <summary>With the stop check and the turn's player only, the other player's eraser resting against it does not fail.</summary>
+	[Fact]
+	public void PlayerNGWithTheStopCheckIgnoresTheOtherPlayersEraserRestingAgainstIt()
+	{
+		PlayTwo();
+		Challenge_PlayerNG ng = Rule<Challenge_PlayerNG>(n => n.STOP_CHECK_FLG = true);
+		StopIn(ng, Hit(1), "OnCollisionStay");
+		Assert.False(Stage.IsGameOnceFaile());
+		Shoot();
+		StopIn(ng, Hit(), "OnCollisionStay");
+		Assert.True(Stage.IsGameOnceFaile());
+	}
+
 	/// <summary>The zone arms once the eraser has left it (a reset object disarms it); coming back in, or resting in it, fails.</summary>
 	[Theory]
 	[InlineData(false)]
@@ -121,23 +144,43 @@ public class RulesNgTests : StageTestBase
 		Assert.Equal(!touch, Stage.IsGameClear());
 	}
 
-	/// <summary>Row 217: the watcher looks for two seconds, then turns its back; an eraser coming to rest under its gaze fails.</summary>
+	/// <summary>Row 217: the watcher looks for two seconds, then turns its back; an eraser moving under its gaze fails, one standing by does not.</summary>
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void KakurenboFailsAnEraserThatComesToRestWhileTheWatcherLooks(bool looking)
+	public void KakurenboFailsAnEraserThatMovesWhileTheWatcherLooks(bool looking)
 	{
 		Play(217);
 		Kakurenbo watcher = Rule<Kakurenbo>();
 		Rule<KakurenboNg>();
 		EngineHost.Run(looking ? 0.1f : 2.2f);
 		Assert.Equal(looking, Kakurenbo.bPlayerCheck);
-		Shoot();
 		Assert.False(Stage.IsGameOnceFaile());
+		Shoot();
+		Assert.Equal(looking, Stage.IsGameOnceFaile());
 		Stop();
 		Assert.Equal(looking, Stage.IsGameOnceFaile());
 		Assert.Equal(looking, KakurenboNg.bFoundEnd);
 		Assert.Equal(looking ? 0.0f : 180.0f, watcher.transform.eulerAngles.y, 3);
+	}
+
+	/// <summary>With the stop check and the turn's player only, while the watcher looks at the turn's eraser at rest, the other player's eraser resting against it does not fail.</summary>
+	[Fact]
+	public void KakurenboNgWithTheStopCheckIgnoresTheOtherPlayersEraserRestingAgainstIt()
+	{
+		PlayTwo();
+		KakurenboNg ng = Rule<KakurenboNg>(n => n.STOP_CHECK_FLG = true);
+		Shoot();
+		Eraser.rigidbody.velocity = Vector3.zero;
+		Eraser.rigidbody.angularVelocity = Vector3.zero;
+		EngineHost.Run(0.1f);
+		Assert.True(Eraser.IsStop());
+		Kakurenbo.bPlayerCheck = true;
+		EngineHost.Step(FRAME);
+		ng.SendMessage("OnCollisionStay", Hit(1));
+		Assert.False(Stage.IsGameOnceFaile());
+		ng.SendMessage("OnCollisionStay", Hit());
+		Assert.True(Stage.IsGameOnceFaile());
 	}
 
 	/// <summary>Row 186: the player's jet crashes into a target and fails a second later, unless the enemy fighter was shot down first.</summary>
@@ -208,5 +251,32 @@ public class RulesNgTests : StageTestBase
 		}
 		Assert.Equal(!knocked, Stage.IsGameFailed());
 		Assert.Equal(knocked ? Vector3.forward : Vector3.zero, car.rigidbody.velocity);
+	}
+
+	/// <summary>The centre of mass sits at its anchor; without the look along the route, the mover heads straight for each next point.</summary>
+	[Fact]
+	public void ObjMoveRigidKeepsItsCentreOfMassAndHeadsStraightForTheNextPoint()
+	{
+		Play(1);
+		Transform[] points = { new GameObject("P0").transform, new GameObject("P1").transform };
+		points[0].position = new Vector3(0, 0, 2);
+		points[1].position = new Vector3(2, 0, 2);
+		Challenge_Object car = Obj();
+		car.gameObject.SetActive(false);
+		Transform centre = new GameObject("Centre").transform;
+		centre.parent = car.transform;
+		centre.localPosition = Vector3.down;
+		Challenge_ObjMoveRigid mover = car.gameObject.AddComponent<Challenge_ObjMoveRigid>();
+		Set(mover, "moveTarget", points);
+		Set(mover, "centerOfMassAnchor", centre);
+		Set(mover, "IS_LOOK_MOVE_DIR", false);
+		car.gameObject.SetActive(true);
+		EngineHost.Step(FRAME);
+		Assert.Equal(Vector3.down, car.rigidbody.centerOfMass);
+		Assert.Equal(Vector3.forward, car.rigidbody.velocity);
+		car.transform.position = points[0].position;
+		EngineHost.Step(FRAME);
+		EngineHost.Step(FRAME);
+		Assert.Equal(Vector3.right, car.rigidbody.velocity);
 	}
 }
