@@ -49,6 +49,8 @@ public class Challebge_RotationSushi : MonoBehaviour {
                 }
                 mObj[i].transform.parent = this.transform;
             }
+            // The freeze waits for the half-second timer and is done once, above.
+            if (mHitTime[i] < 0.5f || mObj[i].transform.parent == this.transform) continue;
             if (mObj[i].transform.parent.rigidbody)
             {
                 Destroy(mObj[i].transform.parent.rigidbody);

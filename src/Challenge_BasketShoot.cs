@@ -45,6 +45,8 @@ public class Challenge_BasketShoot : MonoBehaviour
 				}
 				mObj[i].transform.parent = transform;
 			}
+			// The freeze waits for the timer and is done once, above.
+			if (mHitTime[i] < 0.1f || mObj[i].transform.parent == transform) continue;
 			if (mObj[i].transform.parent.GetComponent<Rigidbody>()) {
 				Destroy(mObj[i].transform.parent.GetComponent<Rigidbody>());
 			}

@@ -146,6 +146,32 @@ public class RulesBallTests : StageTestBase
 		if (land) Assert.Equal(area.transform, Eraser.transform.parent);
 	}
 
+	/// <summary>
+	/// Rows 40 and 38: a stage object lying on the turntable (half a second) or in the basket (a
+	/// tenth) keeps its parent and rigidbody till its time is up, then rides along without it.
+	/// </summary>
+	[Theory]
+	[InlineData(40, 0.5f)]
+	[InlineData(38, 0.1f)]
+	public void AStageObjectIsFixedToTheTurntableOrBasketOnlyOnceItsTimeIsUp(int no, float time)
+	{
+		Play(no);
+		GameObject area = new GameObject("Area");
+		area.AddComponent<Rigidbody>().isKinematic = true;
+		if (no == 40) area.AddComponent<Challebge_RotationSushi>();
+		else area.AddComponent<Challenge_BasketShoot>();
+		Challenge_Object sushi = Obj("NormalObj");
+		Collider plate = Part(sushi, "NormalObj");
+		area.SendMessage("OnTriggerEnter", plate);
+		EngineHost.Run(time - 0.05f);
+		Assert.Equal(sushi.transform, plate.transform.parent);
+		Assert.NotNull(sushi.rigidbody);
+		EngineHost.Run(0.1f);
+		Assert.Equal(area.transform, plate.transform.parent);
+		Assert.Null(sushi.rigidbody);
+		Assert.NotNull(area.rigidbody);
+	}
+
 	[Fact]
 	public void AGatheredLemonThatLeavesTheBasketWaitsHalfASecondAgain()
 	{
