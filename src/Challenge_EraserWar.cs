@@ -103,8 +103,9 @@ public class Challenge_EraserWar : MonoBehaviour {
 			for (int j = 0; j < mBattleEraserList [i].mEraser.Length; j++) {
 
 				//落ちているか、停止中ならやめる.
-				if (mBattleEraserList [i].mEraser [j].IsDrop () || mBattleEraserList [i].mEraser [j].IsStopCheck ()) {
-					// Erasers that dropped or are still settling pause their own countdown.
+				if (mBattleEraserList [i].mEraser [j].IsDrop () || mBattleEraserList [i].mEraser [j].IsStopCheck () || mBattleEraserList [i].mEraser [mAtaackEraserNo [i]].IsDrop ()) {
+					// Erasers that dropped or are still settling pause their own countdown, and a
+					// group whose attacker has dropped stops, so a dropped eraser is never shot.
 					continue;
 				}
 

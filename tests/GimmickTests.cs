@@ -310,6 +310,24 @@ public class GimmickTests : StageTestBase
 		}
 	}
 
+	/// <summary>
+	/// EraserWar: once the pair's attacker has dropped off the desk, the other's time coming up
+	/// flicks no one; the dropped eraser stays dropped and still.
+	/// </summary>
+	[Fact]
+	public void AnEraserWarPairWhoseAttackerDroppedShootsNoOne()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_Enemy[] enemies = { Blank<Challenge_Enemy>(null, new Vector3(-3, 0, -3)), Blank<Challenge_Enemy>(null, new Vector3(3, 0, -3)) };
+		Challenge_EraserWar war = Lay<Challenge_EraserWar>(w => Set(w, "mBattleEraserList", new[] { new Challenge_EraserWar.BATTLE_ERASER { mEraser = enemies } }));
+		EngineHost.Step(FRAME);
+		Challenge_Enemy attacker = enemies[Get<int[]>(war, "mAtaackEraserNo")[0]];
+		Drop(attacker);
+		EngineHost.Run(3.6f);
+		Assert.True(attacker.IsDrop());
+		Assert.Equal(Vector3.zero, attacker.rigidbody.velocity);
+	}
+
 	#endregion
 
 	#region Stage objects
