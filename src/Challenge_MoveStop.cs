@@ -40,8 +40,8 @@ public class Challenge_MoveStop : MonoBehaviour
 				}
 				else
 				{
-					// All three movers share one timer, so with more than one disabled it counts
-					// down once per disabled mover each frame.
+					// All three movers share one timer; it counts down once a frame, in the block
+					// of the first mover still disabled.
 					revivalTime -= Time.deltaTime;
 				}
 			}
@@ -52,7 +52,7 @@ public class Challenge_MoveStop : MonoBehaviour
 				{
 					objmove.enabled = true;
 				}
-				else
+				else if (movePath == null || movePath.enabled)
 				{
 					revivalTime -= Time.deltaTime;
 				}
@@ -64,7 +64,7 @@ public class Challenge_MoveStop : MonoBehaviour
 				{
 					move.enabled = true;
 				}
-				else
+				else if ((movePath == null || movePath.enabled) && (objmove == null || objmove.enabled))
 				{
 					revivalTime -= Time.deltaTime;
 				}

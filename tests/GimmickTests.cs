@@ -265,6 +265,22 @@ public class GimmickTests : StageTestBase
 		}
 	}
 
+	/// <summary>MoveStop with two movers: both stay halted for the whole revival time (0.5 s), then go on.</summary>
+	[Fact]
+	public void MoveStopHaltsTwoMoversForTheWholeRevivalTime()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_ObjMove objMove = Lay<Challenge_ObjMove>(m => Set(m, "moveTarget", new[] { At("Far", new Vector3(0, 0, 50)).transform }));
+		Challenge_Move move = Lay<Challenge_Move>(m => Set(m, "MOVE_SPEED", Vector3.right));
+		Challenge_MoveStop stop = Lay<Challenge_MoveStop>(m => { Set(m, "objmove", objMove); Set(m, "move", move); });
+		EngineHost.Step(FRAME);
+		stop.SendMessage("OnTriggerEnter", Col(At("Target", Vector3.zero).transform, "TargetObj"));
+		EngineHost.Run(0.4f);
+		Assert.False(objMove.enabled || move.enabled);
+		EngineHost.Run(0.2f);
+		Assert.True(objMove.enabled && move.enabled);
+	}
+
 	#endregion
 
 	#region Enemies
