@@ -30,6 +30,8 @@ public class Stage_2D : MonoBehaviour {
 			Physics.gravity = mDefGravity;
 		}
 		
+		// With no such object (none made yet, or gone) there is nothing to hold.
+		if (GameObject.Find("Eraser0(Clone)") == null) return;
 		var pos = GameObject.Find("Eraser0(Clone)").transform.position;
 		if(pos.x > RIGHT_LIMIT){
 			pos.x = RIGHT_LIMIT;

@@ -551,6 +551,25 @@ public class GimmickTests : StageTestBase
 		Assert.True(done());
 	}
 
+	/// <summary>
+	/// With nothing of the name they follow, smoke stays put and still goes on pause, and the 2D
+	/// stage waits for its eraser, then holds it between its limits.
+	/// </summary>
+	[Fact]
+	public void SmokeAndThe2DStageRunWithoutWhatTheyFollow()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Smoke smoke = Lay<Smoke>(s => s.transform.position = Vector3.one);
+		Lay<Stage_2D>(d => { d.LEFT_LIMIT = 1; d.RIGHT_LIMIT = 2; });
+		EngineHost.Run(0.1f);
+		Assert.Empty(EngineHost.Errors);
+		Assert.Equal(Vector3.one, smoke.transform.position);
+		GameObject eraser0 = At("Eraser0(Clone)", new Vector3(5, 0, 0));
+		EngineHost.Step(FRAME);
+		Assert.Equal(2, eraser0.transform.position.x);
+		Assert.True(GoneOnPause(smoke));
+	}
+
 	#endregion
 
 	#region Rule
