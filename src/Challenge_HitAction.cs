@@ -46,7 +46,8 @@ public class Challenge_HitAction : MonoBehaviour {
         // 対象ボディ操作可能
         if (targetRidgid != null && IS_DISABLE_KINEMATIC)
         {
-            // Removes every constraint, not only the kinematic setting the flag is named for.
+            // Frees the body: the kinematic setting the flag is named for, and every constraint.
+            targetRidgid.isKinematic = false;
             targetRidgid.constraints = RigidbodyConstraints.None;
         }
         // 移動停止
