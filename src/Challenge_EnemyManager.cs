@@ -167,7 +167,9 @@ public class Challenge_EnemyManager : SingletonCustom<Challenge_EnemyManager> {
 				//止まっているか、落ちていたら.
 				if (mEnemy [mEnemyMoveNo].IsStop () || mEnemy [mEnemyMoveNo].IsDrop ()) {
 					Debug.Log ("ターン切り替え");
-					SingletonCustom<Challenge_StageManager>.Instance.SetEnemyStopFlg (true);
+					// One knocked off before its turn (it has not shot) hands the turn on to the
+					// next standing enemy instead of ending it.
+					SingletonCustom<Challenge_StageManager>.Instance.SetEnemyStopFlg (mShotFlg || IsAllEnemyDestroy ());
 					mShotFlg = false;
 					if (IsAllEnemyDestroy () == false) {
 						do {
