@@ -265,6 +265,22 @@ public class GimmickTests : StageTestBase
 		}
 	}
 
+	/// <summary>MoveStop with two movers: both stay halted for the whole revival time (0.5 s), then go on.</summary>
+	[Fact]
+	public void MoveStopHaltsTwoMoversForTheWholeRevivalTime()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_ObjMove objMove = Lay<Challenge_ObjMove>(m => Set(m, "moveTarget", new[] { At("Far", new Vector3(0, 0, 50)).transform }));
+		Challenge_Move move = Lay<Challenge_Move>(m => Set(m, "MOVE_SPEED", Vector3.right));
+		Challenge_MoveStop stop = Lay<Challenge_MoveStop>(m => { Set(m, "objmove", objMove); Set(m, "move", move); });
+		EngineHost.Step(FRAME);
+		stop.SendMessage("OnTriggerEnter", Col(At("Target", Vector3.zero).transform, "TargetObj"));
+		EngineHost.Run(0.4f);
+		Assert.False(objMove.enabled || move.enabled);
+		EngineHost.Run(0.2f);
+		Assert.True(objMove.enabled && move.enabled);
+	}
+
 	#endregion
 
 	#region Enemies
@@ -308,6 +324,24 @@ public class GimmickTests : StageTestBase
 				enemies[i].rigidbody.velocity = enemies[i].rigidbody.angularVelocity = Vector3.zero;
 			}
 		}
+	}
+
+	/// <summary>
+	/// EraserWar: once the pair's attacker has dropped off the desk, the other's time coming up
+	/// flicks no one; the dropped eraser stays dropped and still.
+	/// </summary>
+	[Fact]
+	public void AnEraserWarPairWhoseAttackerDroppedShootsNoOne()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Challenge_Enemy[] enemies = { Blank<Challenge_Enemy>(null, new Vector3(-3, 0, -3)), Blank<Challenge_Enemy>(null, new Vector3(3, 0, -3)) };
+		Challenge_EraserWar war = Lay<Challenge_EraserWar>(w => Set(w, "mBattleEraserList", new[] { new Challenge_EraserWar.BATTLE_ERASER { mEraser = enemies } }));
+		EngineHost.Step(FRAME);
+		Challenge_Enemy attacker = enemies[Get<int[]>(war, "mAtaackEraserNo")[0]];
+		Drop(attacker);
+		EngineHost.Run(3.6f);
+		Assert.True(attacker.IsDrop());
+		Assert.Equal(Vector3.zero, attacker.rigidbody.velocity);
 	}
 
 	#endregion
@@ -515,6 +549,25 @@ public class GimmickTests : StageTestBase
 		}
 		EngineHost.Run(1.0f);
 		Assert.True(done());
+	}
+
+	/// <summary>
+	/// With nothing of the name they follow, smoke stays put and still goes on pause, and the 2D
+	/// stage waits for its eraser, then holds it between its limits.
+	/// </summary>
+	[Fact]
+	public void SmokeAndThe2DStageRunWithoutWhatTheyFollow()
+	{
+		Play(0, s => Targets(s, Obj()));
+		Smoke smoke = Lay<Smoke>(s => s.transform.position = Vector3.one);
+		Lay<Stage_2D>(d => { d.LEFT_LIMIT = 1; d.RIGHT_LIMIT = 2; });
+		EngineHost.Run(0.1f);
+		Assert.Empty(EngineHost.Errors);
+		Assert.Equal(Vector3.one, smoke.transform.position);
+		GameObject eraser0 = At("Eraser0(Clone)", new Vector3(5, 0, 0));
+		EngineHost.Step(FRAME);
+		Assert.Equal(2, eraser0.transform.position.x);
+		Assert.True(GoneOnPause(smoke));
 	}
 
 	#endregion
