@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Unity.Lang;
 
 /// <summary>
 /// One-time promotion dialog. Closing it writes a persistent flag, and the result screen uses that
@@ -75,11 +74,11 @@ public class ClusterBattleCollaboDialog : SingletonCustom<ClusterBattleCollaboDi
         // クラスタバトルのストアページへ遷移
         if (Define.IsEnglishLanguage())
         {
-            Utils.isC4NOP("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=en");
+            Application.OpenURL("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=en");
         }
         else
         {
-            Utils.isC4NOP("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=jp");
+            Application.OpenURL("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=jp");
         }
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Unity.Lang;
 
 /// <summary>
 /// Challenge select screen. Only three page objects are created and recycled as the player scrolls;
@@ -447,7 +446,7 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 
-		Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.rulerbattle");
+		Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.rulerbattle");
 	}
 
 	public void ClickDLChalkDashDX(){
@@ -455,7 +454,7 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 
-		Utils.isC4NOP ("market://details?id=com.lormerio.chalkdashdx");
+		Application.OpenURL ("market://details?id=com.lormerio.chalkdashdx");
 	}
 
 
@@ -466,7 +465,7 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 
 		// Store link taken from the shared house-ad list, with its Japanese language parameter
 		// stripped.
-		Utils.isC4NOP (AdManager.IM_NATIVE_HOUSE_AD_URL[8].Replace("&hl=ja",string.Empty));
+		Application.OpenURL (AdManager.IM_NATIVE_HOUSE_AD_URL[8].Replace("&hl=ja",string.Empty));
 
 	}
 
@@ -477,9 +476,9 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 
 
 		if (Define.IsEnglishLanguage ()) {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=en");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=en");
 		} else {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=jp");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.clusterbattleofficial&hl=jp");
 		}
 
 
@@ -490,9 +489,9 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 		}
 
 		if (Define.IsEnglishLanguage ()) {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.golfondesk&hl=en");
 		} else {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.golfondesk&hl=jp");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.golfondesk&hl=jp");
 		}
 	}
 	public void ClickDLEraserParty(){
@@ -500,9 +499,9 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 		if (Define.IsEnglishLanguage ()) {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.eraserparty&hl=en");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.eraserparty&hl=en");
 		} else {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.eraserparty&hl=jp");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.eraserparty&hl=jp");
 		}
 	}
 		
@@ -511,9 +510,9 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 		if (Define.IsEnglishLanguage ()) {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.baseballondesk&hl=en");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.baseballondesk&hl=en");
 		} else {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.baseballondesk&hl=jp");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.baseballondesk&hl=jp");
 		}
 	}
 	public void ClickDLSoocerOnDesk(){
@@ -521,9 +520,9 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 		if (Define.IsEnglishLanguage ()) {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.soccerondesk&hl=en");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.soccerondesk&hl=en");
 		} else {
-			Utils.isC4NOP ("market://details?id=jp.co.dravito.lormerio.soccerondesk&hl=jp");
+			Application.OpenURL ("market://details?id=jp.co.dravito.lormerio.soccerondesk&hl=jp");
 		}
 		
 	}
@@ -533,21 +532,21 @@ public class Scene_ChallengeSelect : MonoBehaviour {
 			return;
 		}
 
-		Utils.isC4NOP (AdManager.IM_NATIVE_HOUSE_AD_URL[4].Replace("&hl=ja",string.Empty));
+		Application.OpenURL (AdManager.IM_NATIVE_HOUSE_AD_URL[4].Replace("&hl=ja",string.Empty));
 	}
 
 	public void ClickDLShogiOnDesk(){
 		if (SingletonCustom <SceneManager >.Instance.GetFadeFlg () || scrollManager.GetScrollLength()>= 50.0f) {
 			return;
 		}
-		Utils.isC4NOP (AdManager.IM_NATIVE_HOUSE_AD_URL[7].Replace("&hl=ja",string.Empty));
+		Application.OpenURL (AdManager.IM_NATIVE_HOUSE_AD_URL[7].Replace("&hl=ja",string.Empty));
 	}
 
 	public void ClickDLBasketballOnDesk(){
 		if (SingletonCustom <SceneManager >.Instance.GetFadeFlg () || scrollManager.GetScrollLength()>= 50.0f) {
 			return;
 		}
-		Utils.isC4NOP (AdManager.IM_NATIVE_HOUSE_AD_URL[10].Replace("&hl=ja",string.Empty));
+		Application.OpenURL (AdManager.IM_NATIVE_HOUSE_AD_URL[10].Replace("&hl=ja",string.Empty));
 	}
 
 

@@ -923,7 +923,7 @@ public class Scene_Title : StateBaseClass
 			return;
 		}
 
-		Unity.Lang.Utils.isC4NOP ("https://play.google.com/store/apps/developer?id=LORMERIO");
+		Application.OpenURL ("https://play.google.com/store/apps/developer?id=LORMERIO");
 
 		// サウンド再生
 		SingletonCustom<AudioManager>.Instance.SePlay (AudioManager.SE_INDEX.BUTTON_OK01, false, 0.0f, 1.0f, 1.0f);
@@ -935,7 +935,7 @@ public class Scene_Title : StateBaseClass
 			return;
 		}
 
-		Unity.Lang.Utils.isC4NOP ("http://lormerio.example/Promotional/promo_android");
+		Application.OpenURL ("http://lormerio.example/Promotional/promo_android");
 
 		// サウンド再生
 		SingletonCustom<AudioManager>.Instance.SePlay (AudioManager.SE_INDEX.BUTTON_OK02, false, 0.0f, 1.0f, 1.0f);
@@ -1066,7 +1066,7 @@ public class Scene_Title : StateBaseClass
                 break;
         }
 
-        Unity.Lang.Utils.isC4NOP(urlLink);
+        Application.OpenURL(urlLink);
 
         // サウンド再生
         SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK02, false, 0.0f, 1.0f, 1.0f);

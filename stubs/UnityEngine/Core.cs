@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services: Time, Random (seedable), PlayerPrefs (kept in a JSON file
-// whose path the PLAYERPREFS_FILE setting gives), Debug (standard output), Application, Screen, Input
-// (keys pressed by the host), Resources (blank placeholders) and the inspector attributes.
+// whose path the PLAYERPREFS_FILE setting gives), Debug (standard output), Application (OpenURL
+// prints the URL), Screen, Input (keys pressed by the host), Resources (blank placeholders) and the
+// inspector attributes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -116,6 +117,8 @@ namespace UnityEngine
 
 		/// <summary>Loads the scene at the end of this frame (Unity 4's scene loading).</summary>
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
+		/// <summary>Opens a page or store link; here the URL is printed.</summary>
+		public static void OpenURL(string url) { Console.WriteLine("[url] " + url); }
 		public static string loadedLevelName { get; internal set; } = string.Empty;
 
 		/// <summary>The folder that the PERSISTENT_DATA_PATH setting names, else the current one.</summary>
