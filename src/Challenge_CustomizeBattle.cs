@@ -43,7 +43,7 @@ public class Challenge_CustomizeBattle : MonoBehaviour
 		{
 				// Converts ENEMY_ERROR from degrees to radians, so 5 degrees gives about 0.0873
 				// rad of aim spread.
-				ENEMY_DIR_TILT = 0.017453292f * ENEMY_ERROR;
+				ENEMY_DIR_TILT = Mathf.Deg2Rad * ENEMY_ERROR;
 
 				string customData = CustomDataManager.GetCustomEraserData (CustomDataManager.ERASER_FIRST_NO);
 	
@@ -105,7 +105,7 @@ public class Challenge_CustomizeBattle : MonoBehaviour
 					directionPos.z = (CalcManager.mCalcVector3.x * UnityEngine.Mathf.Sin (CalcManager.mCalcFloat) + CalcManager.mCalcVector3.z * UnityEngine.Mathf.Cos (CalcManager.mCalcFloat));
 					directionPos.y = 0;
 
-					((Challenge_Enemy)mEnemy [mEnemyMoveNo]).rigidbody.velocity = directionPos;
+					mEnemy [mEnemyMoveNo].rigidbody.velocity = directionPos;
 
 					//測定値
 					CalcManager.mCalcVector3.y = CalcManager.Length (CalcManager.mVector3Zero, 
@@ -123,11 +123,11 @@ public class Challenge_CustomizeBattle : MonoBehaviour
 				// Spin is scaled by -4 from the launch speed, and also by the enemy's rotation
 				// power when ROT_ADJUST is set.
 				mEnemy [mEnemyMoveNo].rigidbody.angularVelocity = CalcManager.mCalcVector3 * -4;
-										((Challenge_Enemy)mEnemy [mEnemyMoveNo]).STATE_STOP_CHECK ();
+										mEnemy [mEnemyMoveNo].STATE_STOP_CHECK ();
 										mShotFlg = true;
 								}
 				
-				if (((Challenge_Enemy)mEnemy [mEnemyMoveNo]).IsStop () || ((Challenge_Enemy)mEnemy [mEnemyMoveNo]).IsDrop ()) {
+				if (mEnemy [mEnemyMoveNo].IsStop () || mEnemy [mEnemyMoveNo].IsDrop ()) {
 						Debug.Log ("ターン切り替え");
 						
 						SingletonCustom<Challenge_StageManager>.Instance.SetEnemyStopFlg (true);
@@ -138,7 +138,7 @@ public class Challenge_CustomizeBattle : MonoBehaviour
 						if (!IsAllEnemyDestroy ()) {
 								do {
 										mEnemyMoveNo = (mEnemyMoveNo + 1) % mEnemy.Length;
-								} while(((Challenge_Enemy)mEnemy [mEnemyMoveNo]).IsDrop ());
+								} while(mEnemy [mEnemyMoveNo].IsDrop ());
 						}
 				}
 				}

@@ -218,7 +218,7 @@ public class PartyBattle_Result : MonoBehaviour {
                 // クラッカーの再生SE再生
                 for (int i = 0; i < 2; i++)
                 {
-                    StartCoroutine(_PlayCrackerSE((float)i * 0.25f));
+                    StartCoroutine(_PlayCrackerSE(i * 0.25f));
                 }
             }
             // 紙吹雪エフェクト
