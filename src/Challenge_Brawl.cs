@@ -19,7 +19,7 @@ public class Challenge_Brawl : MonoBehaviour
     void Start()
     {
 		// Converts ENEMY_ERROR from degrees to radians; the default of 5 gives about 0.087.
-		ENEMY_DIR_TILT = 0.017453292f * ENEMY_ERROR;
+		ENEMY_DIR_TILT = Mathf.Deg2Rad * ENEMY_ERROR;
         //インターバルの配列を初期化する
         mAtaackInterval = new float[mBattleEraserList.Length];
         //乱数ではなく代入に変更

@@ -443,7 +443,7 @@ public class Challenge_Data : MonoBehaviour {
 			Challenge_Data.CAMERA_Y_POS_TABLE[0], 
 			"サイコロで６をだせ!",
 			"Make 6 with the dice!",
-			6
+			(int)CLEAR_TYPE_TABLE.TARGET_ROT
 		), 
 		new ChallengeData(
 			1, 
@@ -2517,11 +2517,6 @@ public class Challenge_Data : MonoBehaviour {
 
 	// Clear条件テーブル
 	public enum CLEAR_TYPE_TABLE{
-		/// <summary>
-		/// Values are implicit ordinals starting at 0 and are baked into mClearType as ints. One
-		/// stage passes the literal 6, which is TARGET_ROT here, so reordering this enum silently
-		/// changes that stage as well as the others.
-		/// </summary>
 		OTHER = 0,											// Clear条件：その他
 		TARGET_IN,											// Clear条件：ターゲット当てる
 		TARGET_DESTROY,										// Clear条件：ターゲットを弾かせる

@@ -21,7 +21,7 @@ public class Challenge_SoccerBattle : MonoBehaviour {
 
 	void Awake () {
 		// Degrees to radians, e.g. 5° ≈ 0.0873 rad.
-		ENEMY_DIR_TILT = 0.017453292519943295f * ENEMY_ERROR;
+		ENEMY_DIR_TILT = Mathf.Deg2Rad * ENEMY_ERROR;
 		for(int i = 0; i < mEnemy.Length; i++) {
 			mEnemy[i].STATE_STOP_CHECK();
 		}

@@ -46,7 +46,7 @@ public class RoginBonus : MonoBehaviour
     private TextMesh[] cellText;
     private tk2dSprite[] checkSprite;
 
-    private int[] bonusPointList = new int [25] {
+    private int[] bonusPointList = new int [CELL_MAX_NUM] {
         300,100,100,100,500,
         100,300,100,100,1000,
         100,100,300,100,1500,
@@ -350,7 +350,7 @@ public class RoginBonus : MonoBehaviour
                 // column 2, row 1: x + 224, y - 112 - 8.
                 cellText[i].transform.SetLocalPosition(
                     cellBaseAnchor.localPosition.x + ((i % 5) * CELL_INTERVAL),
-                    cellBaseAnchor.localPosition.y - (((int)i / 5) * CELL_INTERVAL) - 8f, -1f);
+                    cellBaseAnchor.localPosition.y - ((i / 5) * CELL_INTERVAL) - POINT_OFFSET, -1f);
                 cellText[i].transform.SetLocalScale(1f, 1f, 1f);
                 cellText[i].text = bonusPointList[i] + "P";
 
@@ -383,7 +383,7 @@ public class RoginBonus : MonoBehaviour
                 checkSprite[i].transform.parent = cellParentObj;
                 checkSprite[i].transform.SetLocalPosition(
                     cellBaseAnchor.localPosition.x + ((i % 5) * CELL_INTERVAL),
-                    cellBaseAnchor.localPosition.y - (((int)i / 5) * CELL_INTERVAL) - 8f, -2f);
+                    cellBaseAnchor.localPosition.y - ((i / 5) * CELL_INTERVAL) - POINT_OFFSET, -2f);
                 checkSprite[i].transform.SetLocalScale(1f, 1f, 1f);
                 //今日取るポイントははんこがおされる動作
                 if (i + 1 == GetRoginCount())
