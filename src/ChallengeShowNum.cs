@@ -56,7 +56,7 @@ public class ChallengeShowNum : MonoBehaviour
         if (IS_DROP_NUM)
         {
             // 数初期化
-            int num = 0;
+            int dropNum = 0;
 
             for (int i = 0; i < objList.Length; i++)
             {
@@ -64,30 +64,30 @@ public class ChallengeShowNum : MonoBehaviour
                 if (objList[i].IsDrop())
                 {
                     // 加算する
-                    ++num;
+                    ++dropNum;
                 }
             }
 
             // The count is taken again every frame from each object's IsDrop(). With 2 of 5 down
             // it shows "2/5".
-            showText.text = num + "/" + objList.Length;
+            showText.text = dropNum + "/" + objList.Length;
         }
 
         // 獲得ポイントの場合
         if (IS_GET_POINT)
         {
             // 数初期化
-            int num = 0;
+            int totalPoint = 0;
 
             // Points from all areas are added up again every frame. An empty array shows "0点".
             for (int i = 0; i < getPoint.Length; i++)
             {
                 // 当ててたポイント分加算する
-                num += getPoint[i].GetPoint();
+                totalPoint += getPoint[i].GetPoint();
             }
 
             // With areas worth 3 and 5, this shows "8点".
-            showText.text = num.ToString() + "点";
+            showText.text = totalPoint.ToString() + "点";
         }
     }
 }

@@ -39,12 +39,12 @@ public class ReflectMove : MonoBehaviour {
 		if (bRandom){
 			// Random.Range with int arguments returns 0 to 9, so each axis flips with a 50%
 			// chance.
-			int y = Random.Range(0,10);
-			if( y >= 5 ){
+			int rand = Random.Range(0,10);
+			if( rand >= 5 ){
 				fSpeedX *= -1.0f;
 			}
-			y = Random.Range(0,10);
-			if( y >= 5 ){
+			rand = Random.Range(0,10);
+			if( rand >= 5 ){
 				fSpeedZ *= -1.0f;
 			}
 		}

@@ -632,8 +632,8 @@ public class Scene_Title : StateBaseClass
 			{
 				// The int Range excludes 100, giving 0..99. Values below
 				// BIGERASER_APPER_PROBABILITY choose the big eraser, so 30 means a 30% chance.
-				int num = UnityEngine.Random.Range(0, 100);
-				if(num >= BIGERASER_APPER_PROBABILITY)
+				int rand = UnityEngine.Random.Range(0, 100);
+				if(rand >= BIGERASER_APPER_PROBABILITY)
 				{
 					PlayAnimation(mGreenEraser, mRedEraser);
 					mEraserCrashType = TITLE_ERASER_TYPE.RED;

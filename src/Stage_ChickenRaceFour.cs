@@ -48,16 +48,16 @@ public class Stage_ChickenRaceFour : MonoBehaviour {
         // All other players are hidden while one is measured, so the cast hits only that player.
         for (int i = 0; i < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); ++i)
         {
-            for (int ie = 0; ie < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); ++ie)
+            for (int j = 0; j < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); ++j)
             {
-                if (i != ie)
+                if (i != j)
                 {
                     // Inactive erasers have no active colliders, so the capsule cast skips them.
-                    SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(ie).gameObject.SetActive(false);
+                    SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(j).gameObject.SetActive(false);
                 }
                 else
                 {
-                    SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(ie).gameObject.SetActive(true);
+                    SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(j).gameObject.SetActive(true);
                 }
             }
 

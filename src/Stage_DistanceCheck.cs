@@ -87,7 +87,7 @@ public class Stage_DistanceCheck : MonoBehaviour
 			for (int i = 0; i < SingletonCustom<Challenge_PlayerManager>.Instance.GetPlayerNum(); i++) SingletonCustom<Challenge_PlayerManager>.Instance.GetMyEraser(i).gameObject.SetActive(true);
 
 			// 当たり判定に使った座標への距離を基に順位付けし、順位登録
-			playerData.Sort(CompareByID);
+			playerData.Sort(CompareByDistance);
 			for (int i = 0; i < playerData.Count; i++) SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(playerData[i].playerNo);
 
 			// Clearing here stops the early return above from running this measurement again next
@@ -96,7 +96,7 @@ public class Stage_DistanceCheck : MonoBehaviour
 		}
 	}
 
-	static int CompareByID(PlayerData a, PlayerData b)
+	static int CompareByDistance(PlayerData a, PlayerData b)
 	{
 		if (a.distance > b.distance) return 1;
 		else if (a.distance < b.distance) return -1;

@@ -57,7 +57,7 @@ public class Stage_PointHitCheck : MonoBehaviour
 			if (SingletonCustom<Challenge_PlayerManager>.Instance.IsNoneStock(-1))
 			{
 				// 昇順に並び替え
-				pointData.Sort(CompareByID);
+				pointData.Sort(CompareByPoint);
 				// ゲーム結果を送る処理だけ逆順で行う（1位だけ1位を適用させるため）
 				for (int i = pointData.Count - 1; i >= 0; i--) SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(pointData[i].playerNo);
 
@@ -66,7 +66,7 @@ public class Stage_PointHitCheck : MonoBehaviour
 		}
 	}
 
-	static int CompareByID(PointData a, PointData b)
+	static int CompareByPoint(PointData a, PointData b)
 	{
 		// Ascending by points.
 		return a.point - b.point;

@@ -67,7 +67,7 @@ public class Stage_RollingObject : MonoBehaviour
 			}
 
 			// 当たり判定に使った座標への距離を基に順位付けし、順位登録
-			objData.Sort(CompareByID);
+			objData.Sort(CompareByDistance);
 			for (int i = 0; i < objData.Count; i++) SingletonCustom<Challenge_StageManager>.Instance.SetPlayerRank(objData[i].playerNo);
 
 			// Everything hidden for measuring is shown again before the stage clears.
@@ -79,7 +79,7 @@ public class Stage_RollingObject : MonoBehaviour
 		}
 	}
 
-	int CompareByID(ObjData a, ObjData b)
+	int CompareByDistance(ObjData a, ObjData b)
 	{
 		if (a.distance > b.distance) return 1;
 		else if (a.distance < b.distance) return -1;
