@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>First-commit classes that run on the foundation: the frame loop, pause and saved records.</summary>
+/// <summary>Classes that run on the foundation: the frame loop, pause and saved records.</summary>
 public class FoundationTests : GameTestBase
 {
 	[Fact]
